@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class PinchZoom : MonoBehaviour
+{
+	public float perspectiveZoomSpeed = 0.5f;        // The rate of change of the field of view in perspective mode.
+	  
+	void Update()
+	{
+		// If there are two touches on the device...
+		if (Input.touchCount == 2)
+		{
+			// Store both touches.
+			Touch touchZero = Input.GetTouch(0);
+			Touch touchOne = Input.GetTouch(1);
+			
+			// Find the position in the previous frame of each touch.
+			Vector2 touchZeroPrevPos = touchZero.position - touchZero.deltaPosition;
+			Vector2 touchOnePrevPos = touchOne.position - touchOne.deltaPosition;
+			
+			// Find the magnitude of the vector (the distance) between the touches in each frame.
+			float prevTouchDeltaMag = (touchZeroPrevPos - touchOnePrevPos).magnitude;
+			float touchDeltaMag = (touchZero.position - touchOne.position).magnitude;
+			
+			// Find the difference in the distances between each frame.
+			float deltaMagnitudeDiff = prevTouchDeltaMag - touchDeltaMag;
+
+			// Spreading the fingers makes the difference negative, so the view zooms in.
+			camera.fieldOfView += deltaMagnitudeDiff * perspectiveZoomSpeed;
+	 
+			// The field of view is kept between 20 and 40 degrees.
+			camera.fieldOfView = Mathf.Clamp(camera.fieldOfView,20,40);
+		 
+		}
+	}
+	
+
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class arrowEffect : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class batchingUtl : MonoBehaviour {
+
+	void OnEnable () {
+        StaticBatchingUtility.Combine(gameObject);
+	}
+}
