@@ -58,7 +58,7 @@ public class Car_Play : MonoBehaviour {
 	/// </summary>
 	void OnCollisionEnter(Collision collision) 
 	{
-		if(_carView.viewTyp==carView.ViewTyp.race)
+		if(_carView.viewTyp==carView.ViewTyp.carrier)
 		{
 			if (collision.gameObject.tag == "probe" && crashWait)
 			{	
@@ -79,7 +79,7 @@ public class Car_Play : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other)
 	{
-		if(_carView.viewTyp==carView.ViewTyp.race)
+		if(_carView.viewTyp==carView.ViewTyp.carrier)
 		{
 			if (other.gameObject.tag == "start") 
 			{	
@@ -132,7 +132,7 @@ public class Car_Play : MonoBehaviour {
 	/// </summary>
 	void Update()
 	{
-		if(_carView.viewTyp==carView.ViewTyp.race)
+		if(_carView.viewTyp==carView.ViewTyp.carrier)
 		{
 			if(finishrace)
 			{	
@@ -211,7 +211,7 @@ public class Car_Play : MonoBehaviour {
 	void GameTimer_Elapsed(object sender, ElapsedEventArgs e)
 	{ 
 
-		if(_carView.viewTyp==carView.ViewTyp.race)
+		if(_carView.viewTyp==carView.ViewTyp.carrier)
 		{
 			
 			if(milisec<100)

@@ -1,0 +1,127 @@
+// Stand-in for Unity's built-in components and assets: physics as state (Rigidbody, colliders,
+// WheelCollider with the rpm, slip and ground contact that the host sets), Camera, Light,
+// Renderer, Material, textures, AudioSource, ParticleSystem, TextMesh. Nothing is simulated or drawn.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Rigidbody : Component
+	{
+		public Vector3 velocity;
+		public Vector3 angularVelocity;
+		public Vector3 centerOfMass;
+		public float maxAngularVelocity = 7;
+		public void AddRelativeTorque(Vector3 torque) { }
+	}
+
+	public class Collider : Component
+	{
+		public bool enabled = true;
+		public bool isTrigger;
+	}
+
+	public class BoxCollider : Collider
+	{
+		public Vector3 center;
+		public Vector3 size = Vector3.one;
+	}
+
+	public class Collision
+	{
+		public Collider collider;
+		public GameObject gameObject { get { return collider.gameObject; } }
+		public Transform transform { get { return collider.transform; } }
+	}
+
+	public struct WheelFrictionCurve
+	{
+		public float extremumSlip, extremumValue, asymptoteSlip, asymptoteValue, stiffness;
+	}
+
+	public struct WheelHit
+	{
+		public float sidewaysSlip, forwardSlip;
+		public Vector3 point;
+	}
+
+	public class WheelCollider : Collider
+	{
+		public float motorTorque, brakeTorque, steerAngle;
+		public float radius = 0.35f, suspensionDistance = 0.3f;
+		public Vector3 center;
+		public WheelFrictionCurve sidewaysFriction = new WheelFrictionCurve { stiffness = 1, asymptoteValue = 0.75f };
+		/// <summary>Set by the host: what no physics engine computes here.</summary>
+		public float rpm, slip;
+		public bool grounded = true;
+		public bool GetGroundHit(out WheelHit hit)
+		{
+			hit = grounded ? new WheelHit { sidewaysSlip = slip } : default(WheelHit);
+			return grounded;
+		}
+	}
+
+	public class Camera : Behaviour
+	{
+		public float fieldOfView = 60;
+		public int cullingMask = -1;
+		/// <summary>A screen point is the same x and y in the world, looking along +z.</summary>
+		public Ray ScreenPointToRay(Vector3 p) { return new Ray(new Vector3(p.x, p.y, transform.position.z), Vector3.forward); }
+		public Vector3 ScreenToWorldPoint(Vector3 p) { return new Vector3(p.x, p.y, transform.position.z + p.z); }
+	}
+
+	public enum LightShadows { None, Hard, Soft }
+	public class Light : Behaviour { public LightShadows shadows; }
+
+	public class Renderer : Component
+	{
+		public bool enabled = true;
+		public Material material;
+		public Material sharedMaterial { get { return material; } set { material = value; } }
+	}
+	public class MeshRenderer : Renderer { }
+
+	public class Material : Object
+	{
+		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+		public Texture mainTexture;
+		public Vector2 mainTextureOffset;
+		public Material(string name) { this.name = name; }
+		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+		public void SetColor(string property, Color value) { colors[property] = value; }
+		public Color GetColor(string property) { return colors.TryGetValue(property, out Color c) ? c : Color.white; }
+		public void SetFloat(string property, float value) { floats[property] = value; }
+		public float GetFloat(string property) { return floats.TryGetValue(property, out float f) ? f : 0; }
+	}
+
+	public class Texture : Object { }
+	public class Texture2D : Texture
+	{
+		public int width, height;
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+	}
+
+	public class AudioClip : Object { }
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1;
+		public bool loop;
+		public bool isPlaying;
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+	}
+
+	public class ParticleSystem : Component
+	{
+		public bool isPlaying;
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+	}
+
+	public class TextMesh : Component
+	{
+		public string text = "";
+		public Color color = Color.white;
+	}
+}
