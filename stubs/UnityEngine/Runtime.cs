@@ -32,6 +32,8 @@ namespace UnityEngine
 
 		internal static void Register(GameObject go) { objects.Add(go); }
 		internal static List<GameObject> Objects() { return new List<GameObject>(objects); }
+		/// <summary>Every object of the running scene, active or not, for the host's eyes.</summary>
+		public static GameObject[] SceneObjects() { return objects.ToArray(); }
 
 		// ---------- the messages ----------
 

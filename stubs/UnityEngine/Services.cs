@@ -145,7 +145,7 @@ namespace UnityEngine
 	public static class LayerMask
 	{
 		/// <summary>The project's layer names, by number; the host names its own layers.</summary>
-		public static readonly string[] layerNames = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+		public static readonly string[] layerNames = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "" };
 		public static int NameToLayer(string name) { return Array.IndexOf(layerNames, name); }
 		public static int GetMask(params string[] names)
 		{
