@@ -46,7 +46,7 @@ public class driftCount : MonoBehaviour {
 		dpTimer.Start ();		
 	}
 	
-	void Disable(){
+	void OnDisable(){
 		dpTimer.Stop ();
 		dpTimer.Elapsed -= TimerElapse;
 		dpTimer.Dispose ();
