@@ -19,9 +19,9 @@ public static partial class Host
 		freeStyleFinish result = Make<freeStyleFinish>();
 		result.GameOverPanel.SetActive(false);
 		result.successParent.SetActive(false);
-		result.ControlPanel = Find("controls");
-		result.ViewPanel = Find("uiPanel");
-		result.ButtonsPanel = Find("buttons");
+		Link(ref result.ControlPanel, Find("controls"));
+		Link(ref result.ViewPanel, Find("uiPanel"));
+		Link(ref result.ButtonsPanel, Find("buttons"));
 	}
 
 	static driftProbe At(this driftProbe probe, float x, float y, float z)
@@ -36,15 +36,15 @@ public static partial class Host
 		RACING_MODE mode = On<RACING_MODE>(gm.gameObject);
 		mode.LAP_COUNT = 2;
 		mode.TIME_LIMIT = 12;
-		mode.START_LINE = Find("startLine");
+		Link(ref mode.START_LINE, Find("startLine"));
 		Label(mode.alertTimeLB, "").gameObject.SetActive(false);
 		Box(Go("startControl", null, "start_control").At(0, 0, 100));
 		RacingFinish result = Make<RacingFinish>();
 		result.successPanel.SetActive(false);
 		result.timeout.SetActive(false);
-		result.ControlPanel = Find("controls");
-		result.ViewPanel = Find("uiPanel");
-		result.ButtonsPanel = Find("buttons");
+		Link(ref result.ControlPanel, Find("controls"));
+		Link(ref result.ViewPanel, Find("uiPanel"));
+		Link(ref result.ButtonsPanel, Find("buttons"));
 	}
 
 	static void FreeRoam()

@@ -21,16 +21,16 @@ public static partial class Host
 		RACING_MODE_ONLINE mode = On<RACING_MODE_ONLINE>(manager);
 		mode.LAP_COUNT = 2;
 		mode.Rbonus = 300;
-		mode.START_LINE = Find("startLine");
+		Link(ref mode.START_LINE, Find("startLine"));
 		Box(Go("startControl", null, "start_control").At(0, 0, 100));
 		controls.GetComponent<direksiyon_v1>().onlineMode = true;
 		controls.GetComponent<UIPanel>().alpha = 0;
 		OnlineRacingFinish result = Make<OnlineRacingFinish>();
 		result.finishPanel.SetActive(false);
 		result.youLostPanel.SetActive(false);
-		result.ControlPanel = controls;
-		result.ViewPanel = ui;
-		result.ButtonsPanel = buttons;
+		Link(ref result.ControlPanel, controls);
+		Link(ref result.ViewPanel, ui);
+		Link(ref result.ButtonsPanel, buttons);
 
 		GameObject lobby = Go("ONLINE_MANAGER");
 		lobby.AddComponent<MATCH_MANAGER>();
@@ -38,17 +38,17 @@ public static partial class Host
 		MATCH_MANAGER match = lobby.GetComponent<MATCH_MANAGER>();
 		Fill(match);
 		match.ghostMat = ghostMat;
-		match.GM = manager;
+		Link(ref match.GM, manager);
 		online.ROOM_CODE = 1;
-		online.buttonPanel = buttons;
-		online.controlPanel = controls;
-		online.uiPanel = ui;
+		Link(ref online.buttonPanel, buttons);
+		Link(ref online.controlPanel, controls);
+		Link(ref online.uiPanel, ui);
 		online.waitLoader.SetActive(false);
 		online.matchButton.AddComponent<UIButton>();
 		Box(online.matchButton, 100);
 		online.BackTimerPanel.SetActive(false);
 		START_COUNTER counter = Make<START_COUNTER>(online.BackTimerPanel);
-		counter.ControlPanel = controls;
+		Link(ref counter.ControlPanel, controls);
 		foreach (GameObject off in new[] { manager, controls, ui, buttons }) off.SetActive(false);
 	}
 

@@ -59,12 +59,12 @@ public static partial class Host
 		}
 		steeringWheel wheel = steer.SWheel = On<steeringWheel>(wheelObj);
 		controlSettingManager settings = On<controlSettingManager>(controls);
-		settings.GAZ = gaz;
-		settings.FREN = fren;
-		settings.CLEFT = left;
-		settings.CRIGHT = right;
-		settings.STEERINGWHEEL = wheelObj;
-		settings.CHANDBRAKE = hand;
+		Link(ref settings.GAZ, gaz);
+		Link(ref settings.FREN, fren);
+		Link(ref settings.CLEFT, left);
+		Link(ref settings.CRIGHT, right);
+		Link(ref settings.STEERINGWHEEL, wheelObj);
+		Link(ref settings.CHANDBRAKE, hand);
 		settings._SWheel = wheel;
 		settings.SensSlider.onChange.Add(Handler(settings, "ChangeSlideVal"));
 		int style = 0;
@@ -111,14 +111,14 @@ public static partial class Host
 		camPanel.zoomSlider.onChange.Add(Handler(camPanel, "ZoomChange"));
 		camPanel.angleSlider.onChange.Add(Handler(camPanel, "AngleChange"));
 		camPanel.panel.SetActive(false);
-		camPanel.controlPanel = controls;
-		camPanel.viewPanel = ui.gameObject;
+		Link(ref camPanel.controlPanel, controls);
+		Link(ref camPanel.viewPanel, ui.gameObject);
 
 		pausePanel pause = Make<pausePanel>();
 		pause.PausePanel.SetActive(false);
-		pause.ControlPanel = controls;
-		pause.ViewPanel = ui.gameObject;
-		pause.buttonsPanel = buttons;
+		Link(ref pause.ControlPanel, controls);
+		Link(ref pause.ViewPanel, ui.gameObject);
+		Link(ref pause.buttonsPanel, buttons);
 
 		LoadingScript loading = Make<LoadingScript>(null, "Panel_Loading");
 		loading.panel.SetActive(false);
@@ -214,9 +214,9 @@ public static partial class Host
 		Probe(1, Make<openDoor>(null, "door").gameObject);
 		finish result = Make<finish>();
 		result.ParentPanel.SetActive(false);
-		result.ControlPanel = Find("controls");
-		result.ViewPanel = Find("uiPanel");
-		result.buttonsPanel = Find("buttons");
+		Link(ref result.ControlPanel, Find("controls"));
+		Link(ref result.ViewPanel, Find("uiPanel"));
+		Link(ref result.buttonsPanel, Find("buttons"));
 		result.ok_sprite = "ok";
 		result.err_sprite = "err";
 		result.garageDP.AddComponent<UILabel>();

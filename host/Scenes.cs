@@ -74,6 +74,13 @@ public static partial class Host
 		}
 	}
 
+	/// <summary>Points a field at a scene object, in place of the blank one the inspector's part made.</summary>
+	static void Link(ref GameObject field, GameObject value)
+	{
+		if (field != null) UnityEngine.Object.DestroyImmediate(field);
+		field = value;
+	}
+
 	static EventDelegate Handler(MonoBehaviour target, string method) { return new EventDelegate(target, method); }
 
 	static T With<T>(this GameObject go) where T : Component { return go.GetComponent<T>() ?? go.AddComponent<T>(); }
@@ -121,14 +128,14 @@ public static partial class Host
 			cube.transform.localPosition = new Vector3(i * 0.1f, 0.048f, 0);
 			cube.index = i;
 			cube.color = palette[i];
-			cube.mainPanel = garage.gameObject;
+			Link(ref cube.mainPanel, garage.gameObject);
 			colors.colorBoxes.Add(cube.gameObject);
 		}
 		Make<colorSelButton>().click_color = new Color32(255, 164, 0, 255);
 
 		// Career: the categories, then the levels of the chosen one.
-		GameObject categories = garage.categoriPanel = Go("categoriPanel");
-		GameObject levels = garage.levelPanel = Go("levelPanel", null, null, false);
+		GameObject categories = garage.categoriPanel, levels = garage.levelPanel;
+		levels.SetActive(false);
 		for (int i = 0; i < 4; i++)
 		{
 			categoriItem item = Make<categoriItem>(categories, "categoriItem" + (i + 1));

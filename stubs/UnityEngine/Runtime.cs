@@ -296,6 +296,7 @@ namespace UnityEngine
 		/// <summary>Turns off and removes every object but those kept by DontDestroyOnLoad, then builds the scene.</summary>
 		public static void LoadNow(string name)
 		{
+			pendingScene = null;
 			foreach (GameObject go in Objects())
 				if (!go.destroyed && go.transform.parent == null && !go.keep) DestroyNow(go);
 			int index = scenes.FindIndex(s => s.name == name);
