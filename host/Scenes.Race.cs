@@ -81,7 +81,7 @@ public static partial class Host
 		edits.ClosePanels.Add(buttons);
 		GameObject editPanel = Go("editPanel", controls, null, false);
 		edits.OpenPanels.Add(editPanel);
-		Make<redWindowPos>(editPanel);
+		On<redWindowPos>(editPanel);
 
 		// The game manager, the cameras and the car.
 		GameObject manager = Go("GAME_MANAGER");
@@ -146,7 +146,7 @@ public static partial class Host
 		driftProbe probe = Make<driftProbe>(null, "driftProbe" + number);
 		probe.gameObject.AddComponent<MeshRenderer>().material = probe.norm;
 		Box(probe.gameObject, 20);
-		probe.door = door;
+		Link(ref probe.door, door);
 		return probe;
 	}
 

@@ -16,6 +16,8 @@ public abstract class HostTest
 
 	static HostTest()
 	{
+		// The game's System.Timers countdowns tick on pool threads while a test's frames hold one.
+		System.Threading.ThreadPool.SetMinThreads(16, 16);
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();
 		UpdatePort = ((IPEndPoint)probe.LocalEndpoint).Port;
