@@ -8,7 +8,7 @@ public static partial class Host
 		GameManager gm = Race(carView.ViewTyp.free_style);
 		FREESTYL_MANAGER mode = On<FREESTYL_MANAGER>(gm.gameObject);
 		mode.PROBE_COUNT = 2;
-		mode.TIME_LIMIT = 8;
+		mode.TIME_LIMIT = 5;
 		Label(mode.alertTimeLB, "").gameObject.SetActive(false);
 		for (int i = 1; i <= 2; i++)
 		{
@@ -35,7 +35,7 @@ public static partial class Host
 		GameManager gm = Race(carView.ViewTyp.racing);
 		RACING_MODE mode = On<RACING_MODE>(gm.gameObject);
 		mode.LAP_COUNT = 2;
-		mode.TIME_LIMIT = 12;
+		mode.TIME_LIMIT = 4;
 		Link(ref mode.START_LINE, Find("startLine"));
 		Label(mode.alertTimeLB, "").gameObject.SetActive(false);
 		Box(Go("startControl", null, "start_control").At(0, 0, 100));
