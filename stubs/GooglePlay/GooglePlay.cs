@@ -160,7 +160,6 @@ public class GooglePlayRTM : SA.Common.Pattern.Singleton<GooglePlayRTM>
 		if (invite == null) return;
 		Console.Out.WriteLine("rtm accepted invitation " + id);
 		currentRoom = new GP_RTM_Room { status = GP_RTM_RoomStatus.ROOM_STATUS_INVITING };
-		currentRoom.participants.Add(invite.Participant);
 		currentRoom.participants.Add(Me);
 		Join(invite.Participant);
 	}
@@ -177,6 +176,8 @@ public class GooglePlayRTM : SA.Common.Pattern.Singleton<GooglePlayRTM>
 	{
 		opponent = other;
 		if (!currentRoom.participants.Exists(p => p.DisplayName == other.DisplayName)) currentRoom.participants.Add(other);
+		// Every player of the room sees the same order: by participant id.
+		currentRoom.participants.Sort((a, b) => string.CompareOrdinal(a.id, b.id));
 		currentRoom.status = GP_RTM_RoomStatus.ROOM_STATUS_CONNECTING;
 		step = 1;
 	}
