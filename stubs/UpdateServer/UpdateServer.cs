@@ -12,10 +12,9 @@ public static class UpdateServer
 {
 	public static void Main(string[] args)
 	{
-		TcpListener listener = Start(int.Parse(args[0]), args[1]);
-		Console.WriteLine("update server on 127.0.0.1:" + args[0]);
-		Console.ReadLine();
-		listener.Stop();
+		Start(int.Parse(args[0]), args[1]);
+		Console.WriteLine("update server on 127.0.0.1:" + args[0] + " until stopped");
+		System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
 	}
 
 	/// <summary>Listens on 127.0.0.1 at the port and answers every GET with the text.</summary>
