@@ -19,9 +19,7 @@ public static partial class Host
 		freeStyleFinish result = Make<freeStyleFinish>();
 		result.GameOverPanel.SetActive(false);
 		result.successParent.SetActive(false);
-		Link(ref result.ControlPanel, Find("controls"));
-		Link(ref result.ViewPanel, Find("uiPanel"));
-		Link(ref result.ButtonsPanel, Find("buttons"));
+		RacePanels(ref result.ControlPanel, ref result.ViewPanel, ref result.ButtonsPanel);
 	}
 
 	static driftProbe At(this driftProbe probe, float x, float y, float z)
@@ -42,9 +40,7 @@ public static partial class Host
 		RacingFinish result = Make<RacingFinish>();
 		result.successPanel.SetActive(false);
 		result.timeout.SetActive(false);
-		Link(ref result.ControlPanel, Find("controls"));
-		Link(ref result.ViewPanel, Find("uiPanel"));
-		Link(ref result.ButtonsPanel, Find("buttons"));
+		RacePanels(ref result.ControlPanel, ref result.ViewPanel, ref result.ButtonsPanel);
 	}
 
 	static void FreeRoam()

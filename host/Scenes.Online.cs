@@ -28,9 +28,7 @@ public static partial class Host
 		OnlineRacingFinish result = Make<OnlineRacingFinish>();
 		result.finishPanel.SetActive(false);
 		result.youLostPanel.SetActive(false);
-		Link(ref result.ControlPanel, controls);
-		Link(ref result.ViewPanel, ui);
-		Link(ref result.ButtonsPanel, buttons);
+		RacePanels(ref result.ControlPanel, ref result.ViewPanel, ref result.ButtonsPanel);
 
 		GameObject lobby = Go("ONLINE_MANAGER");
 		lobby.AddComponent<MATCH_MANAGER>();

@@ -116,9 +116,7 @@ public static partial class Host
 
 		pausePanel pause = Make<pausePanel>();
 		pause.PausePanel.SetActive(false);
-		Link(ref pause.ControlPanel, controls);
-		Link(ref pause.ViewPanel, ui.gameObject);
-		Link(ref pause.buttonsPanel, buttons);
+		RacePanels(ref pause.ControlPanel, ref pause.ViewPanel, ref pause.buttonsPanel);
 
 		LoadingScript loading = Make<LoadingScript>(null, "Panel_Loading");
 		loading.panel.SetActive(false);
@@ -138,6 +136,14 @@ public static partial class Host
 		effect.AddComponent<ParticleSystem>();
 		boom.boomEffect = Prefab(effect);
 		return gm;
+	}
+
+	/// <summary>Points a result or pause screen at the race panels that it hides and shows.</summary>
+	static void RacePanels(ref GameObject controls, ref GameObject view, ref GameObject buttons)
+	{
+		Link(ref controls, Find("controls"));
+		Link(ref view, Find("uiPanel"));
+		Link(ref buttons, Find("buttons"));
 	}
 
 	/// <summary>A drift zone: it counts down while the car drifts inside it and sends onOpen to its door.</summary>
@@ -214,9 +220,7 @@ public static partial class Host
 		Probe(1, Make<openDoor>(null, "door").gameObject);
 		finish result = Make<finish>();
 		result.ParentPanel.SetActive(false);
-		Link(ref result.ControlPanel, Find("controls"));
-		Link(ref result.ViewPanel, Find("uiPanel"));
-		Link(ref result.buttonsPanel, Find("buttons"));
+		RacePanels(ref result.ControlPanel, ref result.ViewPanel, ref result.buttonsPanel);
 		result.ok_sprite = "ok";
 		result.err_sprite = "err";
 		result.garageDP.AddComponent<UILabel>();

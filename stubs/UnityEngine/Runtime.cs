@@ -221,7 +221,6 @@ namespace UnityEngine
 					CopyFields(from, pair.Value, map);
 			building = was;
 			copy.name = source.name + "(Clone)";
-			copy.transform.SetParent(null, false);
 			copy.transform.localPosition = position ?? source.transform.position;
 			copy.transform.localRotation = rotation ?? source.transform.rotation;
 			Wake(copy);
