@@ -345,19 +345,20 @@ namespace UnityEngine
 			ProcessLoad();
 		}
 
-		/// <summary>Runs frames in real time, at Application.targetFrameRate (60 when unset), for that many seconds.</summary>
+		/// <summary>Runs frames in real time, at Application.targetFrameRate (60 when unset), for that much game time.</summary>
 		public static void Run(float seconds)
 		{
 			Stopwatch clock = Stopwatch.StartNew();
-			double elapsed = 0;
+			double real = 0, game = 0;
 			do
 			{
 				float dt = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60);
 				Step(dt);
-				elapsed += dt;
-				double wait = elapsed - clock.Elapsed.TotalSeconds;
+				real += dt;
+				game += dt * (Time.timeScale > 0 ? Time.timeScale : 1);
+				double wait = real - clock.Elapsed.TotalSeconds;
 				if (wait > 0) Thread.Sleep(TimeSpan.FromSeconds(wait));
-			} while (elapsed < seconds - 1e-4);
+			} while (game < seconds - 1e-4);
 		}
 
 		/// <summary>Removes every object and pending call, for a fresh start.</summary>
