@@ -8,7 +8,6 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public Vector3 angularVelocity;
 		public Vector3 centerOfMass;
 		public float maxAngularVelocity = 7;
 		public void AddRelativeTorque(Vector3 torque) { }
@@ -17,7 +16,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 	}
 
 	public class BoxCollider : Collider
@@ -40,7 +38,7 @@ namespace UnityEngine
 
 	public struct WheelHit
 	{
-		public float sidewaysSlip, forwardSlip;
+		public float sidewaysSlip;
 		public Vector3 point;
 	}
 
@@ -101,12 +99,9 @@ namespace UnityEngine
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 	}
 
-	public class AudioClip : Object { }
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public float volume = 1;
-		public bool loop;
 		public bool isPlaying;
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }

@@ -177,9 +177,7 @@ namespace UnityEngine
 		[NonSerialized] internal bool awoken, live, started;
 
 		public void Invoke(string methodName, float time) { Runtime.AddInvoke(this, methodName, time); }
-		public void CancelInvoke() { Runtime.CancelInvokes(this); }
 		public Coroutine StartCoroutine(IEnumerator routine) { return Runtime.StartCoroutine(this, routine); }
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public sealed class Coroutine { }
@@ -187,7 +185,6 @@ namespace UnityEngine
 	public class ScriptableObject : Object
 	{
 		public static ScriptableObject CreateInstance(Type type) { return (ScriptableObject)Activator.CreateInstance(type); }
-		public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }

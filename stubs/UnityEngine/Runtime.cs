@@ -134,7 +134,6 @@ namespace UnityEngine
 		// ---------- Invoke, coroutines, Destroy ----------
 
 		internal static void AddInvoke(MonoBehaviour mb, string method, float time) { invokes.Add((mb, method, Time.time + time)); }
-		internal static void CancelInvokes(MonoBehaviour mb) { invokes.RemoveAll(i => i.mb == (object)mb); }
 
 		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
 		{
@@ -282,7 +281,6 @@ namespace UnityEngine
 		// ---------- scenes ----------
 
 		public static void RegisterScene(string name, Action build) { scenes.Add((name, build)); }
-		public static int SceneCount { get { return scenes.Count; } }
 
 		internal static void RequestLoad(string name, AsyncOperation op, int frames)
 		{

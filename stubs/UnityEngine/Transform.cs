@@ -29,7 +29,6 @@ namespace UnityEngine
 			if (was != gameObject.activeInHierarchy) Runtime.ActiveChanged(gameObject, !was);
 		}
 		public Transform root { get { return m_parent == null ? this : m_parent.root; } }
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int i) { return children[i]; }
 
 		public Vector3 position
