@@ -89,7 +89,7 @@ public static partial class Host
 			case "tilt": Input.acceleration = new Vector3(F(w[1]), 0, 0); break;
 			case "touch": Input.SetTouch(int.Parse(w[1]), F(w[2]), F(w[3]), (TouchPhase)Enum.Parse(typeof(TouchPhase), w[4])); break;
 			case "send":
-				GameObject target = GameObject.Find(w[1]) ?? (w[1] == "car" ? Car : null);
+				GameObject target = w[1] == "car" ? Car : GameObject.Find(w[1]);
 				if (target == null) Console.Out.WriteLine("no active object " + w[1]);
 				else target.SendMessage(w[2], Arg(w.Length > 3 ? string.Join(" ", w.Skip(3)) : null));
 				break;
