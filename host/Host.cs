@@ -1,5 +1,6 @@
 // The start: does Unity's part and no more. It registers a builder for each scene, loads menuV2,
-// and reads the typed commands of JOBS.md, one a line.
+// and reads the typed commands of JOBS.md, one a line. It also stands in for the in-app billing
+// front, which is not rebuilt: it hears shopItem's clicks and buys nothing.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -27,6 +28,8 @@ public static partial class Host
 			registered = true;
 			RegisterScenes();
 			Runtime.SceneLoaded += name => Console.Out.WriteLine("scene " + name);
+			// The billing stand-in: every purchase answers unpaid.
+			shopItem._clickBuyNow += sku => Console.Out.WriteLine("billing buy " + sku + ": unpaid");
 		}
 		Runtime.Reset();
 		GooglePlayDevice.Reset();
@@ -54,10 +57,11 @@ public static partial class Host
 		}
 	}
 
-	/// <summary>An object by name or path, active or not; "car" is the spawned car.</summary>
+	/// <summary>An object by name or path, active or not; "car" is the spawned car, also at a path's start.</summary>
 	public static GameObject Find(string path)
 	{
 		if (path == "car") return Car;
+		if (path.StartsWith("car/") && Car != null) path = Path(Car) + path.Substring(3);
 		return GameObject.Find(path) ?? Runtime.SceneObjects().FirstOrDefault(go => Path(go) == path || Path(go).EndsWith("/" + path) || go.name == path);
 	}
 
@@ -94,6 +98,17 @@ public static partial class Host
 				else target.SendMessage(w[2], Arg(w.Length > 3 ? string.Join(" ", w.Skip(3)) : null));
 				break;
 			case "call": Call(w); break;
+			case "set":
+				GameObject control = Find(w[1]);
+				string value = string.Join(" ", w.Skip(2));
+				if (control.GetComponent<UIPopupList>() != null) control.GetComponent<UIPopupList>().value = value;
+				else control.GetComponent<UIProgressBar>().value = F(value);
+				break;
+			case "drag":
+				GameObject dragged = Find(w[1]);
+				if (dragged.GetComponent<UIDragObject>() == null || !dragged.GetComponent<UIDragObject>().enabled) Console.Out.WriteLine("no drag on " + w[1]);
+				else dragged.transform.localPosition = new Vector3(F(w[2]), F(w[3]), dragged.transform.localPosition.z);
+				break;
 			case "enter":
 			case "exit":
 			case "hit": Contact(w[0], Find(w[1]), Find(w[2])); break;
@@ -123,19 +138,24 @@ public static partial class Host
 				break;
 			case "invite": GooglePlayDevice.Invite(w[1]); break;
 			case "dialog": GooglePlayDevice.Dialog(w[1] == "yes"); break;
-			case "show": if (w.Length > 1) Show(Find(w[1])); else ShowAll(); break;
+			case "show": if (w.Length > 1) Show(Find(line.Trim().Substring(4).Trim())); else ShowAll(); break;
 			default: Console.Out.WriteLine("unknown command " + w[0]); break;
 		}
 	}
 
+	/// <summary>A public static method of the game; else a public method of a component on that scene object.</summary>
 	static void Call(string[] w)
 	{
 		int dot = w[1].LastIndexOf('.');
-		Type type = typeof(MyPrefab).Assembly.GetType(w[1].Substring(0, dot));
+		string owner = w[1].Substring(0, dot), name = w[1].Substring(dot + 1);
 		string[] args = w.Skip(2).ToArray();
-		MethodInfo m = type.GetMethods(BindingFlags.Public | BindingFlags.Static).First(x => x.Name == w[1].Substring(dot + 1) && x.GetParameters().Length == args.Length);
-		object[] values = m.GetParameters().Select((p, i) => Convert.ChangeType(args[i], p.ParameterType, Inv)).ToArray();
-		object result = m.Invoke(null, values);
+		Func<MethodInfo, bool> fits = x => x.Name == name && x.GetParameters().Length == args.Length;
+		Type type = typeof(MyPrefab).Assembly.GetType(owner);
+		MethodInfo m = type?.GetMethods(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(fits);
+		Component on = m != null ? null : Find(owner).GetComponents<Component>().First(c => c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance).Any(fits));
+		if (m == null) m = on.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance).First(fits);
+		object[] values = m.GetParameters().Select((p, i) => p.ParameterType == typeof(Texture2D) ? new Texture2D(1, 1) { name = args[i] } : Convert.ChangeType(args[i], p.ParameterType, Inv)).ToArray();
+		object result = m.Invoke(on, values);
 		if (m.ReturnType != typeof(void)) Console.Out.WriteLine(Convert.ToString(result, Inv));
 	}
 
@@ -159,6 +179,9 @@ public static partial class Host
 
 	static void ShowAll()
 	{
+		Console.Out.WriteLine(string.Format(Inv, "targetFrameRate {0}, timeScale {1}", Application.targetFrameRate, Time.timeScale));
+		foreach (var e in Fabric.Engine.events)
+			Console.Out.WriteLine(string.Format(Inv, "sound {0}: playing {1}, volume {2}, rpm {3}, load {4}", e.Key, e.Value.playing, e.Value.volume, e.Value.rpm, e.Value.load));
 		foreach (GameObject go in Runtime.SceneObjects())
 		{
 			if (!go.activeInHierarchy) continue;
@@ -182,9 +205,21 @@ public static partial class Host
 		if (sprite != null) s.Append(", sprite " + sprite.spriteName);
 		if (widget != null) s.Append(", colour " + (Color32)widget.color + ", alpha " + widget.alpha.ToString(Inv));
 		if (panel != null) s.Append(", alpha " + panel.alpha.ToString(Inv));
-		Vector3 p = go.transform.localPosition;
-		s.Append(string.Format(Inv, ", position ({0:0.###}, {1:0.###}, {2:0.###})", p.x, p.y, p.z));
-		s.Append(", enabled [" + string.Join(" ", go.GetComponents<Component>().Where(c => !(c is Transform) && (!(c is Behaviour b) || b.enabled)).Select(c => c.GetType().Name)) + "]");
+		Vector3 p = go.transform.localPosition, r = go.transform.localEulerAngles;
+		s.Append(string.Format(Inv, ", position ({0:0.###}, {1:0.###}, {2:0.###}), rotation ({3:0.###}, {4:0.###}, {5:0.###})", p.x, p.y, p.z, r.x, r.y, r.z));
+		s.Append(", enabled [" + string.Join(" ", go.GetComponents<Component>().Where(c => !(c is Transform) && (c is Behaviour b ? b.enabled : c is Collider col ? col.enabled : !(c is Renderer rd) || rd.enabled)).Select(c => c.GetType().Name)) + "]");
+		foreach (Component c in go.GetComponents<Component>())
+		{
+			if (c is Light light) s.Append(", shadows " + light.shadows);
+			else if (c is Renderer rd) s.Append(", material " + rd.material?.name + " " + (Color32)(rd.material?.color ?? Color.white));
+			else if (c is AudioSource audio) s.Append(", playing " + audio.isPlaying);
+			else if (c is UIProgressBar bar) s.Append(", value " + bar.value.ToString(Inv));
+			else if (c is UIPopupList popup) s.Append(", value " + popup.value);
+			else if (c is Camera cam) s.Append(", fieldOfView " + cam.fieldOfView.ToString(Inv));
+			else if (c is UITexture tex) s.Append(", texture " + tex.mainTexture?.name);
+			else if (c is WheelCollider wc)
+				s.Append(string.Format(Inv, ", motorTorque {0}, brakeTorque {1}, steerAngle {2}, stiffness {3}", wc.motorTorque, wc.brakeTorque, wc.steerAngle, wc.sidewaysFriction.stiffness));
+		}
 		Console.Out.WriteLine(s);
 	}
 }

@@ -82,6 +82,7 @@ public static partial class Host
 		GameObject editPanel = Go("editPanel", controls, null, false);
 		edits.OpenPanels.Add(editPanel);
 		On<redWindowPos>(editPanel);
+		editPanel.AddComponent<UIDragObject>();
 
 		// The game manager, the cameras and the car.
 		GameObject manager = Go("GAME_MANAGER");

@@ -203,21 +203,12 @@ public class MenuTests : HostTest
 	}
 
 	[Fact]
-	public void Job12_ShopItemShowsItsDataAndRaisesItsSku()
+	public void Job12_ShopItemShowsItsDataAndItsClickIsUnpaid()
 	{
-		string bought = null;
-		shopItem.ClickBuyNow listener = sku => bought = sku;
-		shopItem._clickBuyNow += listener;
-		try
-		{
-			Texture2D coins = new Texture2D(64, 64);
-			Get<shopItem>("shopItem").SetData("$0.99", "", "10000 DP", "dp_10000", coins);
-			Assert.Equal("$0.99", Text("shopItem/price"));
-			Assert.Equal("10000 DP", Text("shopItem/dp"));
-			Assert.Same(coins, Get<UITexture>("shopItem/monyTexture").mainTexture);
-			Do("send shopItem OnClick");
-			Assert.Equal("dp_10000", bought);
-		}
-		finally { shopItem._clickBuyNow -= listener; }
+		Do("run 0.05", "call shopItem.SetData $0.99 - 5000 dp_5000 coins");
+		Assert.Equal("$0.99", Text("shopItem/price"));
+		Assert.Equal("5000", Text("shopItem/dp"));
+		Assert.Equal("coins", Get<UITexture>("shopItem/monyTexture").mainTexture.name);
+		Assert.Equal("billing buy dp_5000: unpaid\n45000\n", Do("send shopItem OnClick", "call MyPrefab.getCoin"));
 	}
 }

@@ -21,11 +21,10 @@ public class RaceTests : HostTest
 		Assert.True(settings.STEERINGWHEEL.activeSelf);
 		Assert.False(settings.CLEFT.activeSelf);
 		Assert.Equal(UIProgressBar.FillDirection.RightToLeft, settings.SensSlider.fillDirection);
-		settings.SensSlider.value = 0.8f;
+		Do("set controls/SensSlider 0.8");
 		Assert.Equal(0.8f, MyPrefab.getSWeelSens(0));
 
-		Do("send SetControlStyleButton2 OnClick");
-		settings.SensSlider.value = 0.3f;
+		Do("send SetControlStyleButton2 OnClick", "set controls/SensSlider 0.3");
 		Assert.Equal(0.3f, MyPrefab.getGyroSens(0));
 		Assert.Equal(0.8f, MyPrefab.getSWeelSens(0));
 
@@ -137,7 +136,7 @@ public class RaceTests : HostTest
 		Do("touch 4 250 310 Ended", "run 0.05");
 
 		slideWheel slide = Get<slideWheel>("slideWheel");
-		slide.slider.value = 0.75f;
+		Do("set slideWheel/slider 0.75");
 		Assert.Equal(0.5f, slide.steeringVal);
 		Do("send slideWheel OnPress false");
 		Assert.Equal(0f, slide.steeringVal);
@@ -308,9 +307,7 @@ public class RaceTests : HostTest
 		Assert.False(Active("editableGuiItem1/gaz"));
 		Assert.True(Get<UISprite>("editableGuiItem1").enabled);
 		Assert.True(Get<BoxCollider>("editableGuiItem1").enabled);
-		Obj("editableGuiItem1").transform.localPosition = new Vector3(650, 150, 0);
-		Obj("controls/editPanel").transform.position = new Vector3(30, 40, 0);
-		Do("send editableGuiItem1 OnPress false", "send ControlEdit clickEditMode");
+		Do("drag editableGuiItem1 650 150", "drag controls/editPanel 30 40", "send editableGuiItem1 OnPress false", "send ControlEdit clickEditMode");
 		Assert.False(ControlEdit.EDIT_CONTROL_MODE);
 		Assert.True(Active("editableGuiItem1/gaz"));
 		Assert.False(Get<UIDragObject>("editableGuiItem1").enabled);
@@ -320,7 +317,6 @@ public class RaceTests : HostTest
 
 		Do("load pist_01", "run 0.05");
 		Assert.Equal(new Vector3(650, 150, 0), Obj("editableGuiItem1").transform.localPosition);
-		Obj("controls/editPanel").transform.position = Vector3.zero;
 		Do("send ControlEdit clickEditMode", "run 0.05");
 		Assert.Equal(new Vector3(30, 40, 0), Obj("controls/editPanel").transform.position);
 	}
