@@ -16,7 +16,7 @@ public static partial class Host
 		gm.ghostCars.Add(Prefab(ghost));
 		GameObject nameView = Go("RtmNameView");
 		On<RTM_NAME_VIEW>(nameView);
-		gm.RtmNameView = Prefab(nameView);
+		Link(ref gm.RtmNameView, Prefab(nameView));
 		On<P2P_CAR>(manager);
 		RACING_MODE_ONLINE mode = On<RACING_MODE_ONLINE>(manager);
 		mode.LAP_COUNT = 2;
@@ -46,6 +46,9 @@ public static partial class Host
 		Box(online.matchButton, 100);
 		online.BackTimerPanel.SetActive(false);
 		START_COUNTER counter = Make<START_COUNTER>(online.BackTimerPanel);
+		counter.CounterLB.text = "3";
+		foreach (GameObject item in new[] { online.OnlinePanel, online.RTMPanel, online.userNameLB.gameObject, online.waitLoader, online.matchButton, match.dbg.gameObject, match.statusLB.gameObject })
+			item.transform.SetParent(online.ONLINEPanel.transform, false);
 		Link(ref counter.ControlPanel, controls);
 		foreach (GameObject off in new[] { manager, controls, ui, buttons }) off.SetActive(false);
 	}

@@ -27,7 +27,8 @@ public static partial class Host
 		TutorialView tutorial = Make<TutorialView>(ui.tutorialPanel);
 		tutorial.frameRate = 100;
 		for (int i = 0; i < 3; i++) tutorial.frames.Add(new Texture2D(1, 1) { name = "frame" + i });
-		Make<fpsRead>(ui.gameObject).gameObject.AddComponent<UILabel>();
+		fpsRead fps = Make<fpsRead>(ui.gameObject);
+		Link(ref fps.fpsLabel, fps.gameObject.AddComponent<UILabel>());
 		Make<speedView>(ui.gameObject);
 		GameObject buttons = Go("buttons");
 
@@ -87,6 +88,7 @@ public static partial class Host
 		// The game manager, the cameras and the car.
 		GameObject manager = Go("GAME_MANAGER");
 		GameManager gm = On<GameManager>(manager);
+		Link(ref gm.tempCar, null);
 		gm.carPrefabs.Add(CarPrefab("bmw"));
 		On<RecordReplaySystem>(manager);
 		PlayReplaySystem replay = On<PlayReplaySystem>(manager);
@@ -126,7 +128,7 @@ public static partial class Host
 		// The track.
 		Make<scrollMatTest>(null, "arrow");
 		Make<batchingUtl>(null, "track").gameObject.layer = GroundLayer;
-		gm.createPoint = Go("createPoint");
+		Link(ref gm.createPoint, Go("createPoint"));
 		Box(Go("startLine", null, "start").At(0, 0, 10));
 		Box(Go("finishLine", null, "finish").At(0, 0, 200));
 		Box(Go("wall", null, "probe").At(5, 0, 50));
@@ -135,7 +137,7 @@ public static partial class Host
 		Box(boom.gameObject);
 		GameObject effect = Go("boomEffect");
 		effect.AddComponent<ParticleSystem>();
-		boom.boomEffect = Prefab(effect);
+		Link(ref boom.boomEffect, Prefab(effect));
 		return gm;
 	}
 
@@ -168,7 +170,7 @@ public static partial class Host
 		baseCar.PREFAB_ID = id;
 		baseCar.brakeTorque = 3000;
 		baseCar.massGearUp = new Vector3(0, 0.2f, -0.5f);
-		baseCar.COM.transform.localPosition = new Vector3(0, 0.3f, 0.1f);
+		baseCar.COM = Go("COM", car).At(0, 0.3f, 0.1f).transform;
 		baseCar.inCamera.SetActive(false);
 		baseCar._driftCount = drift;
 		baseCar.GearSystem = new BaseCarV2.gearSystem { gearUpDelay = 0.3f, gearEffect = new List<GameObject>(), _gearData = new List<BaseCarV2.gearSystem.gearData>() };
@@ -186,11 +188,12 @@ public static partial class Host
 			GameObject w = Go(names[i], car).At(i % 2 == 0 ? -0.8f : 0.8f, 0.3f, i < 2 ? 1.3f : -1.3f);
 			WheelV2 wheel = wheels[i] = On<WheelV2>(w);
 			wheel.wheelType = (WheelV2.WheelType)System.Enum.Parse(typeof(WheelV2.WheelType), names[i]);
-			wheel._wheelCollider = w.AddComponent<WheelCollider>();
+			Link(ref wheel._wheelCollider, w.AddComponent<WheelCollider>());
 			StiffnessControl stiffness = On<StiffnessControl>(w);
 			stiffness.StiffMin = 0.2f; stiffness.StiffMax = 1f; stiffness.StiffFactor = 1f;
 			stiffness.AsymMin = 0.5f; stiffness.AsymMax = 1f; stiffness.AsymFactor = 1f;
 			WheelRimControl rim = wheel.rW = Make<WheelRimControl>(w, "rim");
+			Link(ref wheel.WHEELBODY, rim.gameObject);
 			rim.inWheel = Go("inWheel", rim.gameObject).transform;
 			rim.balata = Go("disk", rim.gameObject).transform;
 			rim.rimObj.AddComponent<MeshRenderer>().material = rim.spinOff;

@@ -55,7 +55,8 @@ public static partial class Host
 		return On<T>(Go(name ?? typeof(T).Name, parent));
 	}
 
-	/// <summary>The inspector's part: a blank object of its type for each public field left empty, named after the field, under its owner.</summary>
+	/// <summary>The inspector's part: a blank object of its type for each public field left empty, named after the field, under its owner.
+	/// A Transform field points at another object, so the builders set it or leave it empty.</summary>
 	static void Fill(Component c)
 	{
 		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
@@ -64,7 +65,7 @@ public static partial class Host
 			Type t = f.FieldType;
 			object v = null;
 			if (t == typeof(GameObject)) v = Go(f.Name, c.gameObject);
-			else if (typeof(Component).IsAssignableFrom(t) && t.Assembly == typeof(GameObject).Assembly && !t.IsAbstract) v = Go(f.Name, c.gameObject).AddComponent(t);
+			else if (typeof(Component).IsAssignableFrom(t) && t.Assembly == typeof(GameObject).Assembly && !t.IsAbstract && t != typeof(Transform)) v = Go(f.Name, c.gameObject).AddComponent(t);
 			else if (t == typeof(Material)) v = new Material(f.Name);
 			else if (typeof(Texture).IsAssignableFrom(t)) v = new Texture2D(1, 1);
 			else if (t == typeof(string)) v = "";
@@ -74,10 +75,10 @@ public static partial class Host
 		}
 	}
 
-	/// <summary>Points a field at a scene object, in place of the blank one the inspector's part made.</summary>
-	static void Link(ref GameObject field, GameObject value)
+	/// <summary>Points a field at a scene object (or leaves it empty), in place of the blank one the inspector's part made.</summary>
+	static void Link<T>(ref T field, T value) where T : UnityEngine.Object
 	{
-		if (field != null) UnityEngine.Object.DestroyImmediate(field);
+		if (field != null) UnityEngine.Object.DestroyImmediate(field is Component c ? c.gameObject : field);
 		field = value;
 	}
 
@@ -154,6 +155,7 @@ public static partial class Host
 			level.dpLimit = MyPrefab.c1_dp_limit;
 			level.crshLimit = MyPrefab.c1_crash_limit;
 			foreach (GameObject star in new[] { level.star1, level.star2, level.star3 }) star.AddComponent<UISprite>().spriteName = "star_empty";
+			level.lockPanel.SetActive(i > 0);
 		}
 
 		pagesModes modes = Make<pagesModes>();
@@ -177,7 +179,7 @@ public static partial class Host
 
 		GameObject music = Go("GamePlaySound");
 		music.AddComponent<gameplaysound>().music = music.AddComponent<AudioSource>();
-		Make<soundCreator>().soundPrefab = Prefab(music);
+		Link(ref Make<soundCreator>().soundPrefab, Prefab(music));
 
 		Make<shopItem>();
 		Make<LoginManager>();

@@ -101,23 +101,22 @@ public class ModeTests : HostTest
 	public void Job24_FreestyleReplayIsSavedAndPlayedBack()
 	{
 		File.Delete("freestyle_01.bin");
-		Do("load freestyle_01", "run 0.05", "enter car startLine", "car slip 5", "run 0.3");
-		Host.Car.transform.position = new Vector3(0, 0, 5);
-		Do("enter car driftProbe1", "run 0.6", "enter car driftProbe2", "run 0.6");
+		Do("load freestyle_01", "run 0.05", "enter car startLine", "car slip 5", "car velocity 10", "enter car driftProbe1", "run 0.6", "enter car driftProbe2", "run 0.6");
 		Assert.False(File.Exists("freestyle_01.bin"));
 		Do("run 2.1");
 		var frames = SerializeReplayData.READ_REPLAY("freestyle_01");
 		Assert.InRange(frames.Count, 30, 150);
-		Assert.Equal(0f, frames[0].posZ);
-		Assert.Equal(5f, frames[frames.Count - 1].posZ);
+		float start = frames[0].posZ, end = frames[frames.Count - 1].posZ;
+		Assert.InRange(start, 0f, 1f);
+		Assert.InRange(end, frames.Count / 3f - 5, frames.Count / 3f + 5);
 
 		Do("run 0.2", "send GAME_MANAGER ClickStartReplayView");
 		Assert.False(Active("freeStyleFinish/successParent"));
 		Assert.Same(Obj("replayCar").transform, Get<SmoothFollow>("CAMKIT/mainCam").target);
-		Do("run 0.2");
-		Assert.Equal(0f, Obj("replayCar").transform.position.z);
+		Do("run 0.5");
+		Assert.InRange(Obj("replayCar").transform.position.z, start, frames[20].posZ);
 		Do("run " + (frames.Count / 30f).ToString(System.Globalization.CultureInfo.InvariantCulture));
-		Assert.Equal(5f, Obj("replayCar").transform.position.z);
+		Assert.Equal(end, Obj("replayCar").transform.position.z);
 	}
 
 	[Fact]

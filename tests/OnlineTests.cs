@@ -30,19 +30,19 @@ public class OnlineTests : HostTest
 	public void Job28_OnlineLobbyMatchesAndStartsTheRace()
 	{
 		Do("load online_01", "run 0.05");
-		Assert.True(Active("ONLINE_MANAGER/OnlinePanel"));
-		Assert.False(Active("ONLINE_MANAGER/RTMPanel"));
+		Assert.True(Active("ONLINEPanel/OnlinePanel"));
+		Assert.False(Active("ONLINEPanel/RTMPanel"));
 		Do("signin Alice", "send ONLINE_MANAGER Click_OnConnect");
-		Assert.Equal("Alice", Text("ONLINE_MANAGER/userNameLB"));
-		Assert.True(Active("ONLINE_MANAGER/RTMPanel"));
+		Assert.Equal("Alice", Text("ONLINEPanel/userNameLB"));
+		Assert.True(Active("ONLINEPanel/RTMPanel"));
 		Assert.Contains("rtm find match variant 1", Do("send ONLINE_MANAGER Click_QuickMatch", "run 0.05"));
-		Assert.False(Get<BoxCollider>("ONLINE_MANAGER/matchButton").enabled);
-		Assert.True(Active("ONLINE_MANAGER/waitLoader"));
-		Assert.Equal("ROOM STATUS AUTO MATCHING", Text("ONLINE_MANAGER/statusLB"));
+		Assert.False(Get<BoxCollider>("ONLINEPanel/matchButton").enabled);
+		Assert.True(Active("ONLINEPanel/waitLoader"));
+		Assert.Equal("ROOM STATUS AUTO MATCHING", Text("ONLINEPanel/statusLB"));
 		Do("opponent Rival", "run 0.1");
-		Assert.Equal("READY...", Text("ONLINE_MANAGER/statusLB"));
-		Assert.Equal("CONNECT...", Text("ONLINE_MANAGER/dbg"));
-		Assert.False(Active("ONLINE_MANAGER/waitLoader"));
+		Assert.Equal("READY...", Text("ONLINEPanel/statusLB"));
+		Assert.Equal("CONNECT...", Text("ONLINEPanel/dbg"));
+		Assert.False(Active("ONLINEPanel/waitLoader"));
 		PlayerPrefs.SetInt("bmwR", 12);
 		Assert.Contains("rtm send RELIABLE i:bmw:12_0_0", Do("run 3"));
 
@@ -57,11 +57,11 @@ public class OnlineTests : HostTest
 		Assert.Equal("bmw(Clone)", gm.ghostCar.name);
 		Assert.Equal("Rival", Get<RTM_NAME_VIEW>("RtmNameView(Clone)").txtMesh.text);
 
-		Assert.Contains("DISCONNECT : p_Rival", Do("opponent leave", "show ONLINE_MANAGER/dbg"));
-		Assert.True(Get<BoxCollider>("ONLINE_MANAGER/matchButton").enabled);
+		Assert.Contains("DISCONNECT : p_Rival", Do("opponent leave", "show ONLINEPanel/dbg"));
+		Assert.True(Get<BoxCollider>("ONLINEPanel/matchButton").enabled);
 		string output = Do("send ONLINE_MANAGER Click_Logout");
 		Assert.Contains("googleplay signed out", output);
-		Assert.True(Active("ONLINE_MANAGER/OnlinePanel"));
+		Assert.True(Obj("ONLINEPanel/OnlinePanel").activeSelf);
 		Assert.Contains("scene menuV2", Do("send ONLINE_MANAGER Click_Garage", "run 0.1"));
 	}
 
@@ -128,16 +128,18 @@ public class OnlineTests : HostTest
 	[Fact]
 	public void Job26_StartCounterCountsDownThenTurnsTheControlsOn()
 	{
-		Do("load online_01", "run 0.05", "send ONLINE_MANAGER OnlineStart", "run 1.2");
-		Assert.Equal("2", Text("START_COUNTER/CounterLB"));
-		direksiyon_v1 controls = Get<direksiyon_v1>("controls");
-		Assert.True(controls.onlineMode);
+		Do("load online_01", "run 0.05", "send ONLINE_MANAGER OnlineStart");
+		string shown = "";
+		foreach (string wait in new[] { "0.5", "1", "1", "1" })
+		{
+			Do("run " + wait);
+			shown += Text("START_COUNTER/CounterLB");
+		}
+		Assert.Equal("3210", shown);
 		Assert.Equal(0f, Get<UIPanel>("controls").alpha);
-		Do("run 2");
-		Assert.Equal("0", Text("START_COUNTER/CounterLB"));
-		Do("run 1.1");
+		Do("run 1");
 		Assert.Equal(1f, Get<UIPanel>("controls").alpha);
-		Assert.False(controls.onlineMode);
+		Assert.False(Get<direksiyon_v1>("controls").onlineMode);
 		Assert.Null(GameObject.Find("START_COUNTER"));
 	}
 

@@ -1,6 +1,7 @@
-// Stand-in for Unity's built-in components and assets: physics as state (Rigidbody, colliders,
-// WheelCollider with the rpm, slip and ground contact that the host sets), Camera, Light,
-// Renderer, Material, textures, AudioSource, ParticleSystem, TextMesh. Nothing is simulated or drawn.
+// Stand-in for Unity's built-in components and assets: physics as state (Rigidbody, which the
+// frame loop moves by its velocity, colliders, WheelCollider with the rpm, slip and ground contact
+// that the host sets), Camera, Light, Renderer, Material, textures, AudioSource, ParticleSystem,
+// TextMesh. No force or collision is simulated, and nothing is drawn.
 using System.Collections.Generic;
 
 namespace UnityEngine

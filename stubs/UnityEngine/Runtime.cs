@@ -1,6 +1,7 @@
 // Stand-in for Unity's player loop: the scene's objects, their messages (Awake, OnEnable, Start,
 // FixedUpdate, Update, LateUpdate, OnDisable), Invoke, coroutines, Destroy, Instantiate's copy,
-// and scene loading by the builders that the host registers. Frames run in real time.
+// and scene loading by the builders that the host registers. Frames run in real time; each fixed
+// step moves every Rigidbody by its velocity, with no collisions.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -329,6 +330,9 @@ namespace UnityEngine
 			{
 				Time.deltaTime = Time.fixedDeltaTime;
 				Broadcast("FixedUpdate");
+				// The physics step: each body moves by its velocity, with no collisions.
+				foreach (GameObject go in Objects())
+					if (go.activeInHierarchy && go.GetComponent<Rigidbody>() is Rigidbody body) go.transform.position += body.velocity * Time.fixedDeltaTime;
 				fixedTime -= Time.fixedDeltaTime;
 			}
 			Time.deltaTime = scaled;
