@@ -93,6 +93,7 @@ public class MATCH_MANAGER : MonoBehaviour {
     }
     private void OnP2P_Disconnected(string val) {
     	startConnection = false;
+    	sendInformation = false;
     	dbg.text = "DISCONNECT : " + val;
     	GetComponent<ONLINE_MANAGER>().ActiveMatch();
     	GetComponent<ONLINE_MANAGER>().waitLoader.SetActive(false);
