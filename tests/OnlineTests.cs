@@ -66,12 +66,11 @@ public class OnlineTests : HostTest
 	}
 
 	[Fact]
-	public void Job28_TheSecondPlayerStartsAtTheSecondPoint()
+	public void Job28_AReArmedQuickMatchSendsTheCarAgain()
 	{
-		Do("load online_01", "run 0.05", "signin Zed", "send ONLINE_MANAGER Click_OnConnect", "send ONLINE_MANAGER Click_QuickMatch", "opponent Amy", "run 0.1", "peer i:bmw:0_0_255", "run 0.05");
-		GameManager gm = Get<GameManager>("GAME_MANAGER");
-		Assert.Equal(gm.POINTS[1].transform.position, Host.Car.transform.position);
-		Assert.Equal("Amy", Get<RTM_NAME_VIEW>("RtmNameView(Clone)").txtMesh.text);
+		Do("load online_01", "run 0.05", "signin Dana", "send ONLINE_MANAGER Click_OnConnect", "send ONLINE_MANAGER Click_QuickMatch", "run 0.05",
+			"opponent Yuri", "run 0.1", "opponent leave", "run 3");
+		Assert.Contains("rtm send RELIABLE i:bmw:0_0_0", Do("send ONLINE_MANAGER Click_QuickMatch", "run 0.05", "opponent Zed", "run 3.5"));
 	}
 
 	[Fact]
@@ -159,6 +158,8 @@ public class OnlineTests : HostTest
 		Assert.Equal("Carol", Text("RTM_BASE/user2"));
 		Assert.Equal("CONNECT : p_Carol", Text("RTM_BASE/dbg"));
 		Assert.Contains("rtm invitation inbox", Do("invite Dan", "dialog no"));
+		Assert.Contains("rtm accepted invitation inv_Dan", Do("dialog yes", "run 0.1"));
+		Assert.Equal("Dan", Text("RTM_BASE/user2"));
 		Assert.Contains("rtm declined invitation inv_Eve", Do("invite Eve", "dialog yes", "dialog no"));
 
 		Assert.Contains("rtm send RELIABLE hello world", Do("send RTM_BASE Click_SendTest"));

@@ -1,7 +1,8 @@
 // Stand-in for the Google Play games plug-in: a sign-in service and a game's server, not rebuilt.
 // Sign-in takes the account the host names; the real-time room matches the player with the
 // opponent that the host plays (GooglePlayDevice), prints each packet it sends and delivers the
-// opponent's; Android dialogs and messages print and wait for the host's answer.
+// opponent's; Android dialogs and messages print and wait for the host's answer, and so does the
+// Google inbox, where yes accepts the invitation.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -123,6 +124,7 @@ public class GooglePlayRTM : SA.Common.Pattern.Singleton<GooglePlayRTM>
 	public GP_RTM_Room currentRoom = new GP_RTM_Room();
 	public int variant;
 	internal GP_Participant opponent;
+	internal bool inboxOpen;
 	int step;
 
 	GP_Participant Me { get { return new GP_Participant(GooglePlayManager.Instance.player == null ? "" : GooglePlayManager.Instance.player.name); } }
@@ -170,7 +172,7 @@ public class GooglePlayRTM : SA.Common.Pattern.Singleton<GooglePlayRTM>
 	}
 
 	public void OpenInvitationBoxUI(int minPlayers, int maxPlayers) { Console.Out.WriteLine("rtm invitation box: invite " + minPlayers + " to " + maxPlayers + " players"); }
-	public void OpenInvitationInBoxUI() { Console.Out.WriteLine("rtm invitation inbox"); }
+	public void OpenInvitationInBoxUI() { inboxOpen = true; Console.Out.WriteLine("rtm invitation inbox"); }
 
 	internal void Join(GP_Participant other)
 	{
@@ -217,6 +219,12 @@ public class GooglePlayInvitationManager : SA.Common.Pattern.Singleton<GooglePla
 		GP_Invite invite = new GP_Invite { Id = "inv_" + from, InvitationType = GP_InvitationType.TYPE_REALTIME, Participant = new GP_Participant(from), Variant = GooglePlayRTM.Instance.variant };
 		invitations.Add(invite);
 		if (listening) ActionInvitationReceived(invite);
+	}
+
+	/// <summary>The player accepts the newest pending invitation in the Google inbox.</summary>
+	internal void AcceptInInbox()
+	{
+		if (invitations.Count > 0) ActionInvitationAccepted(invitations[invitations.Count - 1]);
 	}
 
 	internal GP_Invite Take(string id)
@@ -266,6 +274,12 @@ public static class GooglePlayDevice
 	public static void Invite(string from) { GooglePlayInvitationManager.Instance.Receive(from); }
 	public static void Dialog(bool yes)
 	{
+		if (GooglePlayRTM.Instance.inboxOpen)
+		{
+			GooglePlayRTM.Instance.inboxOpen = false;
+			if (yes) GooglePlayInvitationManager.Instance.AcceptInInbox();
+			return;
+		}
 		AndroidDialog d = AndroidDialog.open;
 		AndroidDialog.open = null;
 		if (d != null) d.Complete(yes ? AndroidDialogResult.YES : AndroidDialogResult.NO);
