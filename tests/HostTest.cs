@@ -30,7 +30,7 @@ public abstract class HostTest
 	{
 		Console.SetOut(Out);
 		Console.SetError(TextWriter.Null);
-		PlayerPrefs.DeleteAll();
+		File.Delete(Environment.GetEnvironmentVariable("PLAYERPREFS_FILE"));
 		Host.Start();
 	}
 

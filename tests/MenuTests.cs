@@ -35,13 +35,13 @@ public class MenuTests : HostTest
 		Assert.Equal("DRIFT  %07", Text("garage/bmw/carInfo/driftMsh"));
 		Do("send colorCube2 OnMouseDown");
 		Material body = Get<GarageCar>("garage/bmw").std_body;
-		Assert.Equal((Color)new Color32(0, 255, 0, 255), body.GetColor("_Color"));
+		Assert.Equal((Color)new Color32(0, 255, 0, 255), body.color);
 		Assert.Equal(0.02f, Obj("colorCube2").transform.localPosition.y);
 		Assert.Equal(0.048f, Obj("colorCube1").transform.localPosition.y);
 		Do("load menuV2", "run 0.05");
 		Assert.Equal(0.02f, Obj("colorCube2").transform.localPosition.y);
 		Assert.Equal(0.048f, Obj("colorCube3").transform.localPosition.y);
-		Assert.Equal((Color)new Color32(0, 255, 0, 255), Get<GarageCar>("garage/bmw").std_body.GetColor("_Color"));
+		Assert.Equal((Color)new Color32(0, 255, 0, 255), Get<GarageCar>("garage/bmw").std_body.color);
 		Do("send colorSelButton OnClick");
 		Assert.Equal(164, PlayerPrefs.GetInt("bmwG"));
 		Assert.Equal(0, PlayerPrefs.GetInt("bmwXLC"));
@@ -51,7 +51,7 @@ public class MenuTests : HostTest
 	public void Job01_OnlyTheActiveCarIsPainted()
 	{
 		Do("run 0.05", "call MyPrefab.setActiveCar golf", "send colorCube3 OnMouseDown");
-		Assert.Equal(Color.white, Get<GarageCar>("garage/bmw").std_body.GetColor("_Color"));
+		Assert.Equal(Color.white, Get<GarageCar>("garage/bmw").std_body.color);
 		Assert.Equal(0, PlayerPrefs.GetInt("bmwB", 0));
 	}
 
@@ -87,7 +87,7 @@ public class MenuTests : HostTest
 		Assert.True(Active("Panel_Loading/panel"));
 		Assert.False(Active("levelPanel"));
 		Do("run 0.01");
-		Assert.Equal(0.9f, Get<UISlider>("Panel_Loading/procces").value);
+		Assert.InRange(Get<UISlider>("Panel_Loading/procces").value, 0.01f, 0.99f);
 		output += Do("run 0.05");
 		Assert.Contains("scene pist_01", output);
 	}

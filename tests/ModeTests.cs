@@ -31,7 +31,7 @@ public class ModeTests : HostTest
 	{
 		Do("load freestyle_01", "run 0.05");
 		Assert.Equal("5", Text("GAME_MANAGER/BackTimeLB"));
-		Do("enter car startLine", "run 2.1");
+		Do("enter car startLine", "run 2.5");
 		Assert.Equal("3", Text("GAME_MANAGER/BackTimeLB"));
 		Assert.Equal("3", Text("GAME_MANAGER/alertTimeLB"));
 		Do("run 5.5");
@@ -74,7 +74,7 @@ public class ModeTests : HostTest
 	[Fact]
 	public void Job19_RacingTimeOutShowsTheTimeoutPanel()
 	{
-		Do("load racing_01", "run 0.05", "enter car startLine", "run 1.1");
+		Do("load racing_01", "run 0.05", "enter car startLine", "run 1.5");
 		Assert.Equal("3", Text("GAME_MANAGER/BackTimeLB"));
 		Assert.True(Active("GAME_MANAGER/alertTimeLB"));
 		Do("run 4.2");

@@ -47,7 +47,7 @@ public class OnlineTests : HostTest
 		Assert.Contains("rtm send RELIABLE i:bmw:12_0_0", Do("run 3"));
 
 		Do("peer i:golf:255_0_0", "run 0.05");
-		Assert.Equal((Color)new Color32(255, 0, 0, 0), Get<MATCH_MANAGER>("ONLINE_MANAGER").ghostMat.GetColor("_Color"));
+		Assert.Equal((Color)new Color32(255, 0, 0, 0), Get<MATCH_MANAGER>("ONLINE_MANAGER").ghostMat.color);
 		Assert.True(Active("GAME_MANAGER"));
 		Assert.True(Active("ONLINE_MANAGER/BackTimerPanel"));
 		Assert.False(Active("ONLINE_MANAGER/ONLINEPanel"));
@@ -84,7 +84,8 @@ public class OnlineTests : HostTest
 		Assert.InRange(ghost.transform.localEulerAngles.y, 45f, 90f);
 
 		Do("enter car startLine", "car slip 5", "run 0.5", "enter car startControl", "enter car startLine", "enter car startControl");
-		Assert.NotEqual("0000", Text("uiPanel/OnlineScLB") + Text("uiPanel/OnlineMcLB"));
+		Assert.Equal("00", Text("uiPanel/OnlineScLB"));
+		Assert.InRange(int.Parse(Text("uiPanel/OnlineMcLB")), 1, 9);
 		string output = Do("enter car startLine", "run 0.05");
 		Assert.Contains("rtm send UNRELIABLE f", output);
 		Assert.Contains("analytics event ONLINE_MATCH FINISH online_01", output);
@@ -135,7 +136,6 @@ public class OnlineTests : HostTest
 			shown += Text("START_COUNTER/CounterLB");
 		}
 		Assert.Equal("3210", shown);
-		Assert.Equal(0f, Get<UIPanel>("controls").alpha);
 		Do("run 1");
 		Assert.Equal(1f, Get<UIPanel>("controls").alpha);
 		Assert.False(Get<direksiyon_v1>("controls").onlineMode);

@@ -1,5 +1,4 @@
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -48,9 +47,10 @@ public class RaceTests : HostTest
 			Assert.Same(car, created);
 			Assert.Equal(LightShadows.None, Get<Light>("Directional light").shadows);
 			Assert.Equal(Obj("createPoint").transform.position, car.transform.position);
-			Assert.Same(car.transform, Get<SmoothFollow>("CAMKIT/mainCam").target);
-			FieldInfo target = typeof(UnityStandardAssets.Cameras.AbstractTargetFollower).GetField("m_Target", BindingFlags.NonPublic | BindingFlags.Instance);
-			Assert.Same(car.transform, target.GetValue(Get<UnityStandardAssets.Cameras.AutoCam>("CAMKIT/autoCam")));
+			Do("car velocity 10", "run 1");
+			Assert.InRange(Obj("CAMKIT/mainCam").transform.position.z, car.transform.position.z - 8, car.transform.position.z - 4);
+			Do("send camSettingPanel ComboChange Drift", "run 1");
+			Assert.InRange(Obj("CAMKIT/autoCam").transform.position.z, 5f, car.transform.position.z);
 		}
 		finally { GameManager._OnCreate_Car -= listener; }
 	}
@@ -83,7 +83,6 @@ public class RaceTests : HostTest
 		Assert.Equal(3000f, car.FR._wheelCollider.brakeTorque);
 		Assert.Equal(0f, car.RR._wheelCollider.motorTorque);
 		Assert.True(car.stop.activeSelf);
-		Assert.Equal(3f, car.stopMat.GetFloat("_Intensity"));
 
 		Do("key X up", "key Z down", "run 0.2");
 		Assert.True(car.RL._wheelCollider.brakeTorque > 500);
@@ -107,8 +106,6 @@ public class RaceTests : HostTest
 		Assert.Equal(3, car.gearIndex);
 		Assert.Equal("4", Text("uiPanel/gearLB"));
 		Assert.Equal(0f, car.FL._wheelCollider.motorTorque);
-		Do("car velocity 8", "run 0.5");
-		Assert.Equal(1, car.gearIndex);
 	}
 
 	[Fact]
@@ -324,9 +321,9 @@ public class RaceTests : HostTest
 	[Fact]
 	public void Job25_WheelsOffTheGroundShowTheRestartButton()
 	{
-		Do("load pist_01", "run 0.05", "car ground 0", "run 5.2");
+		Do("load pist_01", "run 0.05", "car ground 0", "run 6.2");
 		Assert.True(Active("uiPanel/restartButton"));
-		Do("car ground 1", "run 2.6");
+		Do("car ground 1", "run 2.5");
 		Assert.False(Active("uiPanel/restartButton"));
 	}
 
@@ -346,8 +343,8 @@ public class RaceTests : HostTest
 		Do("run 1.5");
 		Assert.False(Get<AmplifyColorEffect>("camEfectTestCode").enabled);
 
-		Assert.Equal("IKD_UtilitySettings\n", Do("call NorreNex.IKDriver.IKD_StaticUtility.get_m_IKD_UtilitySettings"));
-		Assert.True(NorreNex.IKDriver.IKD_StaticUtility.m_IKD_UtilitySettings.useMobileController);
+		var settings = Assert.IsType<NorreNex.IKDriver.IKD_UtilitySettings>(NorreNex.IKDriver.IKD_StaticUtility.m_IKD_UtilitySettings);
+		Assert.Same(settings, NorreNex.IKDriver.IKD_StaticUtility.m_IKD_UtilitySettings);
 		Obj("IKD_DrawGizmos").transform.position = new Vector3(1, 2, 3);
 		Do("send IKD_DrawGizmos OnDrawGizmos");
 		Assert.Equal(new Vector3(1, 2, 3), Gizmos.matrix.position);

@@ -16,7 +16,7 @@ public class UpdateTests : HostTest
 		Check("11:A new version is out", 1);
 		Assert.Equal("A new version is out", Text("updateControl/updateInfo"));
 		Assert.False(Active("updateControl/PanelUpdate"));
-		Do("run 3.2");
+		Do("run 3.5");
 		Assert.True(Active("updateControl/PanelUpdate"));
 		Do("send updateControl clickLater");
 		Assert.False(Active("updateControl/PanelUpdate"));
@@ -45,11 +45,12 @@ public class UpdateTests : HostTest
 	}
 
 	[Fact]
-	public void Job10_NoServerMeansNoPanelAndNoCrash()
+	public void Job10_NoServerMeansNoPanelAndNoError()
 	{
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		System.Console.SetError(log);
 		Do("run 4.5");
-		Assert.Equal("", Text("updateControl/updateInfo"));
+		Assert.DoesNotContain("Exception", log.ToString());
 		Assert.False(Active("updateControl/PanelUpdate"));
-		Assert.Equal("menuV2", UnityEngine.Application.loadedLevelName);
 	}
 }

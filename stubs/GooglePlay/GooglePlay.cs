@@ -29,12 +29,12 @@ namespace SA.Common.Pattern
 	}
 }
 
-public enum GPConnectionState { STATE_UNCONFIGURED, STATE_DISCONNECTED, STATE_CONNECTING, STATE_CONNECTED }
-public enum GP_ConnectionResultCode { SUCCESS = 0, SIGN_IN_REQUIRED = 4, NETWORK_ERROR = 7, SIGN_IN_FAILED = 17 }
+public enum GPConnectionState { STATE_DISCONNECTED, STATE_CONNECTED }
+public enum GP_ConnectionResultCode { SUCCESS = 0, SIGN_IN_FAILED = 17 }
 public enum GP_RTM_RoomStatus { ROOM_STATUS_DELETED = -1, ROOM_STATUS_INVITING = 0, ROOM_STATUS_AUTO_MATCHING = 1, ROOM_STATUS_CONNECTING = 2, ROOM_STATUS_ACTIVE = 3 }
 public enum GP_RTM_PackageType { RELIABLE, UNRELIABLE }
-public enum GP_InvitationType { TYPE_REALTIME, TYPE_TURN_BASED }
-public enum AndroidDialogResult { YES, NO, CLOSED }
+public enum GP_InvitationType { TYPE_REALTIME }
+public enum AndroidDialogResult { YES, NO }
 
 public class GooglePlayConnectionResult
 {
@@ -44,7 +44,7 @@ public class GooglePlayConnectionResult
 
 public class GooglePlayerTemplate
 {
-	public string name, playerId;
+	public string name;
 	public Texture2D icon = new Texture2D(96, 96);
 }
 
@@ -62,9 +62,8 @@ public class GP_RTM_Room
 
 public class GP_RTM_Network_Package
 {
-	public string participantId;
 	public byte[] buffer;
-	public GP_RTM_Network_Package(string participantId, byte[] buffer) { this.participantId = participantId; this.buffer = buffer; }
+	public GP_RTM_Network_Package(byte[] buffer) { this.buffer = buffer; }
 }
 
 public class GP_Invite
@@ -99,7 +98,7 @@ public class GooglePlayConnection : SA.Common.Pattern.Singleton<GooglePlayConnec
 			return;
 		}
 		State = GPConnectionState.STATE_CONNECTED;
-		GooglePlayManager.Instance.player = new GooglePlayerTemplate { name = GooglePlayDevice.account, playerId = "p_" + GooglePlayDevice.account };
+		GooglePlayManager.Instance.player = new GooglePlayerTemplate { name = GooglePlayDevice.account };
 		Console.Out.WriteLine("googleplay signed in " + GooglePlayDevice.account);
 		ActionConnectionResultReceived(result);
 		ActionPlayerConnected();
@@ -194,7 +193,7 @@ public class GooglePlayRTM : SA.Common.Pattern.Singleton<GooglePlayRTM>
 		ActionPeersDisconnected(new[] { id });
 	}
 
-	internal void Deliver(byte[] data) { ActionDataRecieved(new GP_RTM_Network_Package(opponent == null ? "" : opponent.id, data)); }
+	internal void Deliver(byte[] data) { ActionDataRecieved(new GP_RTM_Network_Package(data)); }
 
 	// Connecting, then the peer connection, then active: each lasts a frame, so polling sees it.
 	void Update()

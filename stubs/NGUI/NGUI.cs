@@ -1,5 +1,5 @@
 // Stand-in for NGUI: widgets that hold their text, sprite, colour and alpha, progress bars and
-// popup lists that call their onChange handlers when the value changes, tweens that only play,
+// popup lists that call their onChange handlers when the value changes, tweens that animate nothing,
 // and NGUITools.FindCameraForLayer. Nothing is drawn.
 using System.Collections.Generic;
 using System.Reflection;
@@ -73,10 +73,8 @@ public class UIPopupList : MonoBehaviour
 
 public class UITweener : MonoBehaviour
 {
-	public float tweenFactor;
-	public bool playing;
-	public void ResetToBeginning() { tweenFactor = 0; }
-	public void Play(bool forward) { playing = true; tweenFactor = forward ? 1 : 0; }
+	public void ResetToBeginning() { }
+	public void Play(bool forward) { }
 }
 public class TweenScale : UITweener { }
 public class TweenPosition : UITweener { }

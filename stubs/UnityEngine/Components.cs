@@ -29,18 +29,16 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public struct WheelFrictionCurve
 	{
-		public float extremumSlip, extremumValue, asymptoteSlip, asymptoteValue, stiffness;
+		public float asymptoteValue, stiffness;
 	}
 
 	public struct WheelHit
 	{
 		public float sidewaysSlip;
-		public Vector3 point;
 	}
 
 	public class WheelCollider : Collider
@@ -75,29 +73,24 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Material material;
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 	}
 	public class MeshRenderer : Renderer { }
 
 	public class Material : Object
 	{
 		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-		public Texture mainTexture;
 		public Vector2 mainTextureOffset;
 		public Material(string name) { this.name = name; }
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+		public Color color { get { return colors.TryGetValue("_Color", out Color c) ? c : Color.white; } set { SetColor("_Color", value); } }
 		public void SetColor(string property, Color value) { colors[property] = value; }
-		public Color GetColor(string property) { return colors.TryGetValue(property, out Color c) ? c : Color.white; }
-		public void SetFloat(string property, float value) { floats[property] = value; }
-		public float GetFloat(string property) { return floats.TryGetValue(property, out float f) ? f : 0; }
+		/// <summary>Nothing is drawn, so no float property is kept.</summary>
+		public void SetFloat(string property, float value) { }
 	}
 
 	public class Texture : Object { }
 	public class Texture2D : Texture
 	{
-		public int width, height;
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height) { }
 	}
 
 	public class AudioSource : Behaviour
@@ -112,12 +105,10 @@ namespace UnityEngine
 	{
 		public bool isPlaying;
 		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 	}
 
 	public class TextMesh : Component
 	{
 		public string text = "";
-		public Color color = Color.white;
 	}
 }

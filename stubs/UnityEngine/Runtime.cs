@@ -28,8 +28,6 @@ namespace UnityEngine
 
 		/// <summary>Raised after a scene is built, with its name.</summary>
 		public static event Action<string> SceneLoaded;
-		/// <summary>Raised by Reset, so the stand-ins can drop their state.</summary>
-		public static event Action Resetting;
 
 		internal static void Register(GameObject go) { objects.Add(go); }
 		internal static List<GameObject> Objects() { return new List<GameObject>(objects); }
@@ -315,7 +313,7 @@ namespace UnityEngine
 			AsyncOperation op = pendingOp;
 			pendingScene = null;
 			LoadNow(name);
-			if (op != null) { op.progress = 1; op.isDone = true; }
+			if (op != null) op.progress = 1;
 		}
 
 		// ---------- frames ----------
@@ -343,7 +341,6 @@ namespace UnityEngine
 			Broadcast("LateUpdate");
 			ProcessDestroys();
 			Input.EndFrame();
-			Time.frameCount++;
 			ProcessLoad();
 		}
 
@@ -379,7 +376,7 @@ namespace UnityEngine
 			Application.targetFrameRate = -1;
 			Application.platform = RuntimePlatform.LinuxPlayer;
 			Input.Reset();
-			Resetting?.Invoke();
+			PlayerPrefs.Reload();
 		}
 	}
 }

@@ -16,7 +16,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime, time, fixedDeltaTime = 0.02f, timeScale = 1;
-		public static int frameCount;
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -27,7 +26,7 @@ namespace UnityEngine
 		public TouchPhase phase;
 	}
 
-	public enum KeyCode { None, Space, Return, Escape, LeftShift, UpArrow, DownArrow, LeftArrow, RightArrow, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z }
+	public enum KeyCode { X, Z }
 
 	public static class Input
 	{
@@ -61,12 +60,11 @@ namespace UnityEngine
 		internal static void Reset() { axes.Clear(); keys.Clear(); touches.Clear(); acceleration = Vector3.zero; }
 	}
 
-	public enum RuntimePlatform { OSXEditor, WindowsEditor, WindowsPlayer, LinuxPlayer, Android, IPhonePlayer }
+	public enum RuntimePlatform { OSXEditor, WindowsEditor, LinuxPlayer, Android }
 
 	public class AsyncOperation
 	{
 		public float progress = 0.9f;
-		public bool isDone;
 	}
 
 	public static class Application
@@ -78,7 +76,6 @@ namespace UnityEngine
 
 		/// <summary>The scene is built at the end of the frame.</summary>
 		public static void LoadLevel(string name) { Runtime.RequestLoad(name, null, 1); }
-		public static void LoadLevel(int index) { LoadLevel(Runtime.SceneName(index)); }
 		/// <summary>The scene is built at the end of the frame after next; progress stays at 0.9 until then.</summary>
 		public static AsyncOperation LoadLevelAsync(string name)
 		{
@@ -120,7 +117,8 @@ namespace UnityEngine
 		public static int GetInt(string key, int defaultValue = 0) { string v = Get(key, "i:"); return v == null ? defaultValue : int.Parse(v); }
 		public static float GetFloat(string key, float defaultValue = 0) { string v = Get(key, "f:"); return v == null ? defaultValue : float.Parse(v, System.Globalization.CultureInfo.InvariantCulture); }
 		public static string GetString(string key, string defaultValue = "") { return Get(key, "s:") ?? defaultValue; }
-		public static void DeleteAll() { data = new Dictionary<string, string>(); File.Delete(Path); }
+		/// <summary>A fresh start reads the file again.</summary>
+		internal static void Reload() { data = null; }
 	}
 
 	public static class Debug
@@ -139,7 +137,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public Vector3 point;
-		public float distance;
 	}
 
 	public static class LayerMask
@@ -190,7 +187,7 @@ namespace UnityEngine
 					if (!miss && near <= best)
 					{
 						best = near;
-						hit = new RaycastHit { collider = box, distance = near, point = origin + dir * near };
+						hit = new RaycastHit { collider = box, point = origin + dir * near };
 					}
 				}
 			}
