@@ -100,13 +100,14 @@ public static partial class Host
 			case "call": Call(w); break;
 			case "set":
 				GameObject control = Find(w[1]);
-				string value = string.Join(" ", w.Skip(2));
-				if (control.GetComponent<UIPopupList>() != null) control.GetComponent<UIPopupList>().value = value;
-				else control.GetComponent<UIProgressBar>().value = F(value);
+				UIPopupList popup = control.GetComponent<UIPopupList>();
+				if (popup != null) popup.value = string.Join(" ", w.Skip(2));
+				else control.GetComponent<UIProgressBar>().value = F(w[2]);
 				break;
 			case "drag":
 				GameObject dragged = Find(w[1]);
-				if (dragged.GetComponent<UIDragObject>() == null || !dragged.GetComponent<UIDragObject>().enabled) Console.Out.WriteLine("no drag on " + w[1]);
+				UIDragObject drag = dragged.GetComponent<UIDragObject>();
+				if (drag == null || !drag.enabled) Console.Out.WriteLine("no drag on " + w[1]);
 				else dragged.transform.localPosition = new Vector3(F(w[2]), F(w[3]), dragged.transform.localPosition.z);
 				break;
 			case "enter":
