@@ -119,6 +119,7 @@ public static partial class Host
 		bmw.control = 45;
 		bmw.defaultColor = new Color32(255, 255, 255, 255);
 		bmw._carInfo = Make<carInfo>(bmw.gameObject, "carInfo");
+		Go("body", bmw.gameObject).AddComponent<MeshRenderer>().material = bmw.std_body;
 		garage.cars.Add(bmw);
 
 		colorCubeParent colors = Make<colorCubeParent>(null, "colors");

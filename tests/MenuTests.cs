@@ -34,14 +34,13 @@ public class MenuTests : HostTest
 		Assert.Equal("45000", Text("garage/bmw/dpLabel"));
 		Assert.Equal("DRIFT  %07", Text("garage/bmw/carInfo/driftMsh"));
 		Do("send colorCube2 OnMouseDown");
-		Material body = Get<GarageCar>("garage/bmw").std_body;
-		Assert.Equal((Color)new Color32(0, 255, 0, 255), body.color);
+		Assert.Contains("material std_body RGBA(0, 255, 0, 255)", Do("show garage/bmw/body"));
 		Assert.Equal(0.02f, Obj("colorCube2").transform.localPosition.y);
 		Assert.Equal(0.048f, Obj("colorCube1").transform.localPosition.y);
 		Do("load menuV2", "run 0.05");
 		Assert.Equal(0.02f, Obj("colorCube2").transform.localPosition.y);
 		Assert.Equal(0.048f, Obj("colorCube3").transform.localPosition.y);
-		Assert.Equal((Color)new Color32(0, 255, 0, 255), Get<GarageCar>("garage/bmw").std_body.color);
+		Assert.Contains("material std_body RGBA(0, 255, 0, 255)", Do("show garage/bmw/body"));
 		Do("send colorSelButton OnClick");
 		Assert.Equal(164, PlayerPrefs.GetInt("bmwG"));
 		Assert.Equal(0, PlayerPrefs.GetInt("bmwXLC"));
