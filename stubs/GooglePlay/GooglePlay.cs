@@ -1,8 +1,8 @@
 // Stand-in for the Google Play games plug-in: a sign-in service and a game's server, not rebuilt.
-// Sign-in takes the account the host names; the real-time room matches the player with the
-// opponent that the host plays (GooglePlayDevice), prints each packet it sends and delivers the
-// opponent's; Android dialogs and messages print and wait for the host's answer, and so does the
-// Google inbox, where yes accepts the invitation.
+// Sign-in takes the account the host names (its icon a blank texture of that name); the real-time
+// room matches the player with the opponent that the host plays (GooglePlayDevice), prints each
+// packet it sends and delivers the opponent's; Android dialogs and messages print and wait for the
+// host's answer, and so does the Google inbox, where yes accepts the invitation.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -45,7 +45,7 @@ public class GooglePlayConnectionResult
 public class GooglePlayerTemplate
 {
 	public string name;
-	public Texture2D icon = new Texture2D(96, 96);
+	public Texture2D icon;
 }
 
 public class GP_Participant
@@ -98,7 +98,7 @@ public class GooglePlayConnection : SA.Common.Pattern.Singleton<GooglePlayConnec
 			return;
 		}
 		State = GPConnectionState.STATE_CONNECTED;
-		GooglePlayManager.Instance.player = new GooglePlayerTemplate { name = GooglePlayDevice.account };
+		GooglePlayManager.Instance.player = new GooglePlayerTemplate { name = GooglePlayDevice.account, icon = new Texture2D(96, 96) { name = GooglePlayDevice.account } };
 		Console.Out.WriteLine("googleplay signed in " + GooglePlayDevice.account);
 		ActionConnectionResultReceived(result);
 		ActionPlayerConnected();
