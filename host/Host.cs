@@ -47,21 +47,22 @@ public static partial class Host
 		return s;
 	}
 
-	/// <summary>The spawned player car.</summary>
-	public static GameObject Car
-	{
-		get
-		{
-			GameManager gm = Runtime.SceneObjects().Select(go => go.GetComponent<GameManager>()).FirstOrDefault(c => c != null);
-			return gm == null ? null : gm.GetActiveCar();
-		}
-	}
+	static GameManager Manager { get { return Runtime.SceneObjects().Select(go => go.GetComponent<GameManager>()).FirstOrDefault(c => c != null); } }
 
-	/// <summary>An object by name or path, active or not; "car" is the spawned car, also at a path's start.</summary>
+	/// <summary>The spawned player car.</summary>
+	public static GameObject Car { get { return Manager?.GetActiveCar(); } }
+
+	/// <summary>The online opponent's car.</summary>
+	public static GameObject Ghost { get { return Manager?.ghostCar; } }
+
+	/// <summary>An object by name or path, active or not; "car" is the spawned car and "ghost" the opponent's, also at a path's start.</summary>
 	public static GameObject Find(string path)
 	{
-		if (path == "car") return Car;
-		if (path.StartsWith("car/") && Car != null) path = Path(Car) + path.Substring(3);
+		int slash = path.IndexOf('/');
+		string head = slash < 0 ? path : path.Substring(0, slash);
+		GameObject named = head == "car" ? Car : head == "ghost" ? Ghost : null;
+		if (named != null || path == "car" || path == "ghost")
+			return slash < 0 ? named : Runtime.SceneObjects().FirstOrDefault(go => go.transform.root == named.transform && Path(go) == Path(named) + path.Substring(slash));
 		return GameObject.Find(path) ?? Runtime.SceneObjects().FirstOrDefault(go => Path(go) == path || Path(go).EndsWith("/" + path) || go.name == path);
 	}
 
@@ -93,7 +94,7 @@ public static partial class Host
 			case "tilt": Input.acceleration = new Vector3(F(w[1]), 0, 0); break;
 			case "touch": Input.SetTouch(int.Parse(w[1]), F(w[2]), F(w[3]), (TouchPhase)Enum.Parse(typeof(TouchPhase), w[4])); break;
 			case "send":
-				GameObject target = w[1] == "car" ? Car : GameObject.Find(w[1]);
+				GameObject target = w[1] == "car" || w[1] == "ghost" ? Find(w[1]) : GameObject.Find(w[1]);
 				if (target == null) Console.Out.WriteLine("no active object " + w[1]);
 				else target.SendMessage(w[2], Arg(w.Length > 3 ? string.Join(" ", w.Skip(3)) : null));
 				break;

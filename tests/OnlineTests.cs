@@ -46,8 +46,7 @@ public class OnlineTests : HostTest
 		PlayerPrefs.SetInt("bmwR", 12);
 		Assert.Contains("rtm send RELIABLE i:bmw:12_0_0", Do("run 3"));
 
-		Do("peer i:golf:255_0_0", "run 0.05");
-		Assert.Equal((Color)new Color32(255, 0, 0, 0), Get<MATCH_MANAGER>("ONLINE_MANAGER").ghostMat.color);
+		Assert.Contains("material ghostMat RGBA(255, 0, 0, 0)", Do("peer i:golf:255_0_0", "run 0.05", "show ghost"));
 		Assert.True(Active("GAME_MANAGER"));
 		Assert.True(Active("ONLINE_MANAGER/BackTimerPanel"));
 		Assert.False(Active("ONLINE_MANAGER/ONLINEPanel"));
@@ -79,7 +78,7 @@ public class OnlineTests : HostTest
 		Match();
 		Assert.Contains("rtm send UNRELIABLE p 0 0 0 0", Do("run 0.2"));
 		Do("peer p 10 0 20 90", "run 0.5");
-		GameObject ghost = Get<GameManager>("GAME_MANAGER").ghostCar;
+		GameObject ghost = Obj("ghost");
 		Assert.InRange(ghost.transform.position.x, 5f, 10f);
 		Assert.InRange(ghost.transform.localEulerAngles.y, 45f, 90f);
 
@@ -148,7 +147,7 @@ public class OnlineTests : HostTest
 		Do("load rtm_lobby", "signin Bob", "send RTM_BASE Click_Connect", "run 2.1");
 		Assert.Equal("Bob", Text("RTM_BASE/userName"));
 		Assert.Equal("SUCCESS", Text("RTM_BASE/dbg"));
-		Assert.Same(GooglePlayManager.Instance.player.icon, Get<UITexture>("RTM_BASE/userTexture").mainTexture);
+		Assert.Contains("texture Bob", Do("show RTM_BASE/userTexture"));
 
 		Assert.Contains("AndroidDialog Invite: You have new invite from: Carol [Manage Manually / Open Google Inbox]", Do("invite Carol"));
 		Assert.Contains("AndroidDialog Manage Invite", Do("dialog yes"));
