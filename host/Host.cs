@@ -61,8 +61,8 @@ public static partial class Host
 		int slash = path.IndexOf('/');
 		string head = slash < 0 ? path : path.Substring(0, slash);
 		GameObject named = head == "car" ? Car : head == "ghost" ? Ghost : null;
-		if (named != null || path == "car" || path == "ghost")
-			return slash < 0 ? named : Runtime.SceneObjects().FirstOrDefault(go => go.transform.root == named.transform && Path(go) == Path(named) + path.Substring(slash));
+		if (path == "car" || path == "ghost") return named;
+		if (named != null) return Runtime.SceneObjects().FirstOrDefault(go => go.transform.root == named.transform && Path(go) == Path(named) + path.Substring(slash));
 		return GameObject.Find(path) ?? Runtime.SceneObjects().FirstOrDefault(go => Path(go) == path || Path(go).EndsWith("/" + path) || go.name == path);
 	}
 
