@@ -205,8 +205,8 @@ public class Car_Play : MonoBehaviour {
 		GameTimer.Dispose();
 	}
 	/// <summary>
-	/// Runs on the timer thread every 10 ms; milisec counts 0 to 100 before rolling over, so each
-	/// second spans 101 ticks.
+	/// Runs on the timer thread every 10 ms; milisec counts 0 to 99 before rolling over, so each
+	/// second spans 100 ticks.
 	/// </summary>
 	void GameTimer_Elapsed(object sender, ElapsedEventArgs e)
 	{ 
@@ -214,7 +214,7 @@ public class Car_Play : MonoBehaviour {
 		if(_carView.viewTyp==carView.ViewTyp.carrier)
 		{
 			
-			if(milisec<100)
+			if(milisec<99)
 				milisec++;
 			else
 			{

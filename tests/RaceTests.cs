@@ -1,4 +1,5 @@
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -216,6 +217,16 @@ public class RaceTests : HostTest
 		Assert.Equal(0, MyPrefab.getStars());
 		Assert.Equal(45000, MyPrefab.getCoin());
 		Assert.False(Active("finish/nextButton"));
+	}
+
+	[Fact]
+	public void Job17_ARaceSecondIsAHundredTicks()
+	{
+		Do("load pist_01", "run 0.05");
+		MethodInfo tick = typeof(Car_Play).GetMethod("GameTimer_Elapsed", BindingFlags.NonPublic | BindingFlags.Instance);
+		for (int i = 0; i < 100; i++) tick.Invoke(Host.Car.GetComponent<Car_Play>(), new object[] { null, null });
+		Do("run 0.05");
+		Assert.Equal("1:00", Text("uiPanel/raceTime"));
 	}
 
 	[Fact]
