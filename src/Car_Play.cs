@@ -187,7 +187,7 @@ public class Car_Play : MonoBehaviour {
 	{
 		if(statu)
 			GameTimer.Stop();
-		else GameTimer.Start();
+		else if(START_COLL) GameTimer.Start();
 	}
 
 	

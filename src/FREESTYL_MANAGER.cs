@@ -51,7 +51,7 @@ public class FREESTYL_MANAGER : MonoBehaviour {
 	{
 		if(statu)
 			backTimer.Stop();
-		else backTimer.Start();
+		else if(Car_Play.START_COLL) backTimer.Start();
 	}
 
 	void OnDisable()

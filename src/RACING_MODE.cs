@@ -70,7 +70,7 @@ public class RACING_MODE : MonoBehaviour {
 	{
 
 		if(statu)backTimer.Stop();
-		else backTimer.Start();
+		else if(Car_Play.START_COLL) backTimer.Start();
 
 	}
 

@@ -29,7 +29,7 @@ public class ModeTests : HostTest
 	[Fact]
 	public void Job18_FreestyleTimeOutEndsTheGame()
 	{
-		Do("load freestyle_01", "run 0.05");
+		Do("load freestyle_01", "run 0.05", "send pausePanel clickOpen", "send pausePanel clickResult", "run 1.5");
 		Assert.Equal("5", Text("GAME_MANAGER/BackTimeLB"));
 		Do("enter car startLine", "run 2.5");
 		Assert.Equal("3", Text("GAME_MANAGER/BackTimeLB"));
@@ -74,7 +74,9 @@ public class ModeTests : HostTest
 	[Fact]
 	public void Job19_RacingTimeOutShowsTheTimeoutPanel()
 	{
-		Do("load racing_01", "run 0.05", "enter car startLine", "run 1.5");
+		Do("load racing_01", "run 0.05", "send pausePanel clickOpen", "send pausePanel clickResult", "run 1.5");
+		Assert.Equal("4", Text("GAME_MANAGER/BackTimeLB"));
+		Do("enter car startLine", "run 1.5");
 		Assert.Equal("3", Text("GAME_MANAGER/BackTimeLB"));
 		Assert.True(Active("GAME_MANAGER/alertTimeLB"));
 		Do("run 4.2");

@@ -244,7 +244,9 @@ public class RaceTests : HostTest
 	[Fact]
 	public void Job21_PauseStopsTheRaceAndResumeRestartsIt()
 	{
-		Do("load pist_01", "run 0.05", "enter car startLine", "run 0.3", "send pausePanel clickOpen", "run 0.05");
+		Do("load pist_01", "run 0.05", "send pausePanel clickOpen", "send pausePanel clickResult", "run 0.3");
+		Assert.Equal("", Text("uiPanel/raceTime"));
+		Do("enter car startLine", "run 0.3", "send pausePanel clickOpen", "run 0.05");
 		Assert.True(Active("pausePanel/PausePanel"));
 		Assert.False(Active("controls"));
 		Assert.False(Active("uiPanel"));
