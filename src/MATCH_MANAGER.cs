@@ -171,6 +171,7 @@ public class MATCH_MANAGER : MonoBehaviour {
     /// </summary>
     public void QuickMatch(int SceneCode){
         startConnection = false;
+        sendInformation = false;
     	Singleton<GooglePlayRTM>.Instance.LeaveRoom();
     	Singleton<GooglePlayRTM>.Instance.SetVariant(SceneCode);
         Singleton<GooglePlayRTM>.Instance.FindMatch(1, 2);

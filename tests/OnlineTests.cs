@@ -70,6 +70,8 @@ public class OnlineTests : HostTest
 		Do("load online_01", "run 0.05", "signin Dana", "send ONLINE_MANAGER Click_OnConnect", "send ONLINE_MANAGER Click_QuickMatch", "run 0.05",
 			"opponent Yuri", "run 0.1", "opponent leave", "run 3");
 		Assert.Contains("rtm send RELIABLE i:bmw:0_0_0", Do("send ONLINE_MANAGER Click_QuickMatch", "run 0.05", "opponent Zed", "run 3.5"));
+		Do("send ONLINE_MANAGER Click_Logout", "send ONLINE_MANAGER Click_OnConnect");
+		Assert.Contains("rtm send RELIABLE i:bmw:0_0_0", Do("send ONLINE_MANAGER Click_QuickMatch", "run 0.05", "opponent Kai", "run 3.5"));
 	}
 
 	[Fact]
