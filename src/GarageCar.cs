@@ -36,7 +36,7 @@ public class GarageCar : MonoBehaviour {
 	void OnEnable () {
 
 		// The palette slot and RGB fall back to the inspector defaults until a colour is saved;
-		// alpha is always 255.
+		// alpha is always 255. The colour shown is saved, so the online race sends it too.
 		int XLC= PlayerPrefs.GetInt(CAR_ID+"XLC",colorIndex);
 		GameObject.Find("colors").GetComponent<colorCubeParent>().setPosition(XLC);
 		Color32 setClr=new Color32();
@@ -46,7 +46,7 @@ public class GarageCar : MonoBehaviour {
 		setClr.b=(byte)PlayerPrefs.GetInt(CAR_ID+"B",defaultColor.b);
 		setClr.a=Alpha;
 
-		std_body.SetColor("_Color",setClr);
+		SetCarColor(setClr,XLC);
 		dpLabel.text=prcstt.getCarPrice(CAR_ID);
 		// Stats show at least two digits, e.g. 7 becomes "07".
 		_carInfo.setInfo(drift.ToString("00"),engine.ToString("00"),control.ToString("00"));

@@ -51,7 +51,7 @@ public class MenuTests : HostTest
 	{
 		Do("run 0.05", "call MyPrefab.setActiveCar golf", "send colorCube3 OnMouseDown");
 		Assert.Equal(Color.white, Get<GarageCar>("garage/bmw").std_body.color);
-		Assert.Equal(0, PlayerPrefs.GetInt("bmwB", 0));
+		Assert.Equal(255, PlayerPrefs.GetInt("bmwR"));
 	}
 
 	[Fact]

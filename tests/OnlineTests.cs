@@ -44,7 +44,7 @@ public class OnlineTests : HostTest
 		Assert.Equal("CONNECT...", Text("ONLINEPanel/dbg"));
 		Assert.False(Active("ONLINEPanel/waitLoader"));
 		PlayerPrefs.SetInt("bmwR", 12);
-		Assert.Contains("rtm send RELIABLE i:bmw:12_0_0", Do("run 3"));
+		Assert.Contains("rtm send RELIABLE i:bmw:12_255_255", Do("run 3"));
 
 		Assert.Contains("material ghostMat RGBA(255, 0, 0, 0)", Do("peer i:golf:255_0_0", "run 0.05", "show ghost"));
 		Assert.True(Active("GAME_MANAGER"));
@@ -69,9 +69,9 @@ public class OnlineTests : HostTest
 	{
 		Do("load online_01", "run 0.05", "signin Dana", "send ONLINE_MANAGER Click_OnConnect", "send ONLINE_MANAGER Click_QuickMatch", "run 0.05",
 			"opponent Yuri", "run 0.1", "opponent leave", "run 3");
-		Assert.Contains("rtm send RELIABLE i:bmw:0_0_0", Do("send ONLINE_MANAGER Click_QuickMatch", "run 0.05", "opponent Zed", "run 3.5"));
+		Assert.Contains("rtm send RELIABLE i:bmw:255_255_255", Do("send ONLINE_MANAGER Click_QuickMatch", "run 0.05", "opponent Zed", "run 3.5"));
 		Do("send ONLINE_MANAGER Click_Logout", "send ONLINE_MANAGER Click_OnConnect");
-		Assert.Contains("rtm send RELIABLE i:bmw:0_0_0", Do("send ONLINE_MANAGER Click_QuickMatch", "run 0.05", "opponent Kai", "run 3.5"));
+		Assert.Contains("rtm send RELIABLE i:bmw:255_255_255", Do("send ONLINE_MANAGER Click_QuickMatch", "run 0.05", "opponent Kai", "run 3.5"));
 	}
 
 	[Fact]
