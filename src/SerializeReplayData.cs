@@ -7,7 +7,7 @@ public class SerializeReplayData : MonoBehaviour
 
     public static void SAVE_REPLAY(string replayName, List<FrameData> frameData)
     {
-        string dt_path = replayName + ".bin";
+        string dt_path = Path.Combine(Application.persistentDataPath, replayName + ".bin");
 
         try
         {
@@ -38,7 +38,7 @@ public class SerializeReplayData : MonoBehaviour
     public static List<FrameData> READ_REPLAY(string replayName)
     {
         List<FrameData> replayData = new List<FrameData>();
-        string dt_path = replayName + ".bin";
+        string dt_path = Path.Combine(Application.persistentDataPath, replayName + ".bin");
         try
         {
             using (Stream stream = File.Open(dt_path, FileMode.Open))

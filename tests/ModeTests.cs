@@ -102,10 +102,14 @@ public class ModeTests : HostTest
 	[Fact]
 	public void Job24_FreestyleReplayIsSavedAndPlayedBack()
 	{
-		File.Delete("freestyle_01.bin");
+		string file = Path.Combine(Application.persistentDataPath, "freestyle_01.bin"), cwd = Directory.GetCurrentDirectory();
+		File.Delete(file);
 		Do("load freestyle_01", "run 0.05", "enter car startLine", "car slip 5", "car velocity 10", "enter car driftProbe1", "run 0.6", "enter car driftProbe2", "run 0.6");
-		Assert.False(File.Exists("freestyle_01.bin"));
-		Do("run 2.1");
+		Assert.False(File.Exists(file));
+		// A phone's working folder takes no files.
+		Directory.SetCurrentDirectory("/proc");
+		try { Do("run 2.1"); }
+		finally { Directory.SetCurrentDirectory(cwd); }
 		var frames = SerializeReplayData.READ_REPLAY("freestyle_01");
 		Assert.InRange(frames.Count, 30, 150);
 		float start = frames[0].posZ, end = frames[frames.Count - 1].posZ;
@@ -124,8 +128,9 @@ public class ModeTests : HostTest
 	[Fact]
 	public void Job24_ATimedOutFreestyleSavesNoReplay()
 	{
-		File.Delete("freestyle_01.bin");
+		string file = Path.Combine(Application.persistentDataPath, "freestyle_01.bin");
+		File.Delete(file);
 		Do("load freestyle_01", "run 0.05", "enter car startLine", "run 8");
-		Assert.False(File.Exists("freestyle_01.bin"));
+		Assert.False(File.Exists(file));
 	}
 }

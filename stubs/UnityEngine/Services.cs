@@ -1,5 +1,5 @@
 // Stand-in for Unity's static services: Time, Input (as the host sets it), Application (platform,
-// frame rate, scene loading), PlayerPrefs (kept in a file), Debug (standard error), Physics.Raycast
+// frame rate, scene loading, the program's folder for data), PlayerPrefs (kept in a file), Debug (standard error), Physics.Raycast
 // against BoxColliders, LayerMask, Gizmos (draws nothing), Resources, StaticBatchingUtility,
 // Caching, AsyncOperation and WWW (a real HTTP GET).
 using System;
@@ -73,6 +73,8 @@ namespace UnityEngine
 		public static int targetFrameRate = -1;
 		public static int loadedLevel = -1;
 		public static string loadedLevelName = "";
+		/// <summary>Where the game keeps its files: beside the program.</summary>
+		public static string persistentDataPath { get { return AppContext.BaseDirectory; } }
 
 		/// <summary>The scene is built at the end of the frame.</summary>
 		public static void LoadLevel(string name) { Runtime.RequestLoad(name, null, 1); }
