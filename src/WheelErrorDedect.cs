@@ -63,7 +63,6 @@ public class WheelErrorDedect : MonoBehaviour {
             
             if (errorCount >= 2)
             {
-                errorCount = 0;
                 errr=true;
             }
 

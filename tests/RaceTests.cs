@@ -336,6 +336,8 @@ public class RaceTests : HostTest
 	{
 		Do("load pist_01", "run 0.05", "car ground 0", "run 6.2");
 		Assert.True(Active("uiPanel/restartButton"));
+		Do("run 2.5");
+		Assert.True(Active("uiPanel/restartButton"));
 		Do("car ground 1", "run 2.5");
 		Assert.False(Active("uiPanel/restartButton"));
 	}
