@@ -68,9 +68,9 @@ public class freeStyleFinish : MonoBehaviour {
         m_crashDp = m_crashDp * 250;
         crashCountLB.text = "-" + m_crashDp.ToString();
 
-        // Parses the same "#"-formatted text shown on screen so the banked total matches the
-        // label; a value of zero formats as an empty string and would make int.Parse throw.
-        int m_beforeDp = int.Parse(ActiveCar.GetComponent<BaseCarV2>()._driftCount.driftPoint_DP.ToString("#"));
+        // Parses the drift points rounded as the label shows them, so the banked total matches it;
+        // "0" keeps a zero as 0, where the label's "#" shows nothing.
+        int m_beforeDp = int.Parse(ActiveCar.GetComponent<BaseCarV2>()._driftCount.driftPoint_DP.ToString("0"));
         // The total can go negative when crash penalties exceed drift plus bonus, and addCoin
         // receives that negative value.
         int m_afterDp = (m_beforeDp + ActiveCar.GetComponent<BaseCarV2>()._driftCount.bonusDP) -m_crashDp;

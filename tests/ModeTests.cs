@@ -27,6 +27,14 @@ public class ModeTests : HostTest
 	}
 
 	[Fact]
+	public void Job18_ASlowDriftWithNoPointsStillSucceeds()
+	{
+		Do("load freestyle_01", "run 0.05", "enter car startLine", "car slip 2", "enter car driftProbe1", "run 0.9", "enter car driftProbe2", "run 0.9", "run 1.6");
+		Assert.True(Active("freeStyleFinish/successParent"));
+		Assert.Equal("0", Text("freeStyleFinish/totalDPLB"));
+	}
+
+	[Fact]
 	public void Job18_FreestyleTimeOutEndsTheGame()
 	{
 		Do("load freestyle_01", "run 0.05", "send pausePanel clickOpen", "send pausePanel clickResult", "run 1.5");
