@@ -110,6 +110,7 @@ public static partial class Host
 
 		camSettingPanel camPanel = Make<camSettingPanel>();
 		camPanel.styleSelect.items.AddRange(new[] { "Follow", "Drift", "Inside" });
+		camPanel.styleSelect.value = "Follow";
 		camPanel.styleSelect.onChange.Add(Handler(camPanel, "ComboChange"));
 		camPanel.zoomSlider.onChange.Add(Handler(camPanel, "ZoomChange"));
 		camPanel.angleSlider.onChange.Add(Handler(camPanel, "AngleChange"));

@@ -26,8 +26,7 @@ public class camSettingPanel : MonoBehaviour {
 		// Start reads the saved style, zoom and angle, pushes them to the camera, then announces
 		// the style; a scene object named CAMKIT with a camKit must exist.
 		CamKit = GameObject.Find ("CAMKIT").GetComponent<camKit> ();
-		// With no saved style this reads index 0, but the event below defaults to 1, so the two
-		// can disagree on first run.
+		// With no saved style this reads index 0, the first style, and so does the event below.
 		styleSelect.value = styleSelect.items[PlayerPrefs.GetInt ("CMSTYL")];
 		zoomSlider.value = PlayerPrefs.GetFloat ("zoom",0.4768945f);
 		angleSlider.value = PlayerPrefs.GetFloat ("angle",0.1682466f);
@@ -36,7 +35,7 @@ public class camSettingPanel : MonoBehaviour {
 
 		if(_changeCamSelect!=null){
 			// Listeners receive the list index plus one, so the first list entry arrives as 1.
-			_changeCamSelect((PlayerPrefs.GetInt ("CMSTYL",1)+1));
+			_changeCamSelect((PlayerPrefs.GetInt ("CMSTYL")+1));
 		}
 
 	}

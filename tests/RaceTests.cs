@@ -265,6 +265,8 @@ public class RaceTests : HostTest
 		Do("load pist_01", "run 0.05");
 		SmoothFollow follow = Get<SmoothFollow>("CAMKIT/mainCam");
 		Assert.Equal(4f + 0.4768945f * 2.5f, follow.distance, 3);
+		Assert.Equal("Follow", Get<UIPopupList>("camSettingPanel/styleSelect").value);
+		Assert.True(follow.enabled);
 		Do("send camSettingPanel ZoomChange 1", "send camSettingPanel AngleChange 0");
 		Assert.Equal(6.5f, follow.distance);
 		Assert.Equal(1f, follow.height);
