@@ -1,5 +1,5 @@
 // Stand-in for Unity's player loop: the scene's objects, their messages (Awake, OnEnable, Start,
-// FixedUpdate, Update, LateUpdate, OnDisable), Invoke, coroutines, Destroy, Instantiate's copy,
+// FixedUpdate, Update, LateUpdate, OnDisable, OnDestroy), Invoke, coroutines, Destroy, Instantiate's copy,
 // and scene loading by the builders that the host registers. Frames run in real time; each fixed
 // step moves every Rigidbody by its velocity, with no collisions.
 using System;
@@ -183,6 +183,7 @@ namespace UnityEngine
 			else if (obj is Component c)
 			{
 				if (c is MonoBehaviour mb && mb.live) { mb.live = false; Call(mb, "OnDisable"); }
+				if (c is MonoBehaviour awake && awake.awoken) Call(awake, "OnDestroy");
 				c.gameObject.components.Remove(c);
 				c.destroyed = true;
 			}
@@ -193,7 +194,11 @@ namespace UnityEngine
 		{
 			go.destroyed = true;
 			objects.Remove(go);
-			foreach (Component c in go.components) c.destroyed = true;
+			foreach (Component c in go.components.ToArray())
+			{
+				if (c is MonoBehaviour mb && mb.awoken && !c.destroyed) Call(mb, "OnDestroy");
+				c.destroyed = true;
+			}
 			foreach (Transform child in go.transform.children) Forget(child.gameObject);
 		}
 
