@@ -35,6 +35,7 @@ public class MATCH_MANAGER : MonoBehaviour {
 		GooglePlayRTM.ActionP2PDisconnected += OnP2P_Disconnected;
 		GooglePlayRTM.ActionDisconnectedFromRoom += On_Disconnected;
 		GooglePlayRTM.ActionDataRecieved += _OnRecv_CarInformation;
+		onrecv = false;
 	}
 
 	void Start () {

@@ -25,7 +25,7 @@ public class OnlineRacingFinish : MonoBehaviour {
 	public bool isAmateur;
 
 
-	private void Start(){
+	private void OnEnable(){
 
 		RACING_MODE_ONLINE._OnEvent_OnlineRacing_End += RACING_MODE_ONLINE__OnEvent_OnlineRacing_End;
 		RACING_MODE_ONLINE._OnEvent_OnlineRacing_Lost += RACING_MODE_ONLINE__OnEvent_OnlineRacing_Lost;

@@ -35,6 +35,7 @@ public class P2P_CAR : MonoBehaviour {
 	void OnDisable() {
 		if(ready){
 			GooglePlayRTM.ActionDataRecieved -= Pos_Recv;
+			GooglePlayRTM.ActionP2PDisconnected -= OnP2P_Disconnected;
 		}
 	}
 	private void OnP2P_Disconnected(string val) {

@@ -16,7 +16,7 @@ public class POS_SENDER : MonoBehaviour {
 	private float LocAngle;
 	private int fpsCount;
 	// Use this for initialization
-	void Awake () {
+	void OnEnable () {
 		this.RTM_pos = default(Vector3);
 		this.dtList = new List<byte>();
 		GameManager._OnCreate_Car += GameManager__OnCreate_Car;

@@ -57,6 +57,10 @@ public class RACING_MODE_ONLINE : MonoBehaviour {
 	private void OnDisable(){
 		racing_time.Elapsed -= new System.Timers.ElapsedEventHandler(Racing_time_Elapsed);
 	}
+
+	private void OnDestroy(){
+		racing_time.Dispose();
+	}
  
 	private void Racing_time_Elapsed(object sender, System.Timers.ElapsedEventArgs e){
 		ms++;

@@ -42,6 +42,10 @@ public class driftProbe : MonoBehaviour {
 		driftTimer.Start ();
 	}
 
+	void OnDestroy(){
+		driftTimer.Dispose ();
+	}
+
 	/// <summary>
 	/// Runs off the main thread; Update handles the flag.
 	/// </summary>
