@@ -1,7 +1,7 @@
 // Stand-in for Unity's player loop: the scene's objects, their messages (Awake, OnEnable, Start,
-// FixedUpdate, Update, LateUpdate, OnDisable, OnDestroy), Invoke, coroutines, Destroy, Instantiate's copy,
-// and scene loading by the builders that the host registers. Frames run in real time; each fixed
-// step moves every Rigidbody by its velocity, with no collisions.
+// FixedUpdate, Update, LateUpdate, OnDisable, OnDestroy), Invoke, coroutines, Destroy,
+// Instantiate's copy, and scene loading by the builders that the host registers. Frames run in
+// real time; each fixed step moves every Rigidbody by its velocity, with no collisions.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -196,7 +196,7 @@ namespace UnityEngine
 			objects.Remove(go);
 			foreach (Component c in go.components.ToArray())
 			{
-				if (c is MonoBehaviour mb && mb.awoken && !c.destroyed) Call(mb, "OnDestroy");
+				if (c is MonoBehaviour mb && mb.awoken) Call(mb, "OnDestroy");
 				c.destroyed = true;
 			}
 			foreach (Transform child in go.transform.children) Forget(child.gameObject);

@@ -1,7 +1,7 @@
 // Stand-in for Unity's static services: Time, Input (as the host sets it), Application (platform,
-// frame rate, scene loading, the program's folder for data), PlayerPrefs (kept in a file), Debug (standard error), Physics.Raycast
-// against BoxColliders, LayerMask, Gizmos (draws nothing), Resources, StaticBatchingUtility,
-// Caching, AsyncOperation and WWW (a real HTTP GET).
+// frame rate, scene loading, the program's folder for data), PlayerPrefs (kept in a file), Debug
+// (standard error), Physics.Raycast against BoxColliders, LayerMask, Gizmos (draws nothing),
+// Resources, StaticBatchingUtility, Caching, AsyncOperation and WWW (a real HTTP GET).
 using System;
 using System.Collections.Generic;
 using System.IO;
