@@ -160,7 +160,7 @@ public class MATCH_MANAGER : MonoBehaviour {
     	// Colour is read from per-car keys such as "<car>R", giving for example "12_200_255";
     	// missing keys read as 0.
     	string colorset = PlayerPrefs.GetInt(activeCar + "R").ToString() + "_" + PlayerPrefs.GetInt(activeCar + "G").ToString() + "_" + PlayerPrefs.GetInt(activeCar + "B").ToString();
-        byte[] byteArrayPackage = ((System.Text.Encoding)encoding).GetBytes("i:"+ activeCar + ":" + colorset );
+        byte[] byteArrayPackage = encoding.GetBytes("i:"+ activeCar + ":" + colorset );
         Singleton<GooglePlayRTM>.Instance.SendDataToAll(byteArrayPackage, GP_RTM_PackageType.RELIABLE);
     }
     public void Init_RTM(){

@@ -17,8 +17,8 @@ public class POS_SENDER : MonoBehaviour {
 	private int fpsCount;
 	// Use this for initialization
 	void OnEnable () {
-		this.RTM_pos = default(Vector3);
-		this.dtList = new List<byte>();
+		RTM_pos = Vector3.zero;
+		dtList = new List<byte>();
 		GameManager._OnCreate_Car += GameManager__OnCreate_Car;
 		GooglePlayRTM.ActionPeersDisconnected += ActionPeersDisconnected;
 
@@ -55,7 +55,7 @@ public class POS_SENDER : MonoBehaviour {
     	sendValid = false;
     }
 	private void GameManager__OnCreate_Car(GameObject createdCar){
-		this.senderCar = createdCar;
+		senderCar = createdCar;
 	}
 
 	private void SendTest(){

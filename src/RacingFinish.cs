@@ -36,7 +36,7 @@ public class RacingFinish : MonoBehaviour {
 		if(status){
 			// "#" drops the fraction and gives "" for zero; TryParse then leaves 0, so the total
 			// is 0 plus the bonus.
-			dpLabel.text = activeCar.GetComponent<BaseCarV2>()._driftCount.driftPoint_DP.ToString("#");;
+			dpLabel.text = activeCar.GetComponent<BaseCarV2>()._driftCount.driftPoint_DP.ToString("#");
 			dpBonus.text = activeCar.GetComponent<BaseCarV2>()._driftCount.bonusDP.ToString();
 			int _dpLabel;
 			int.TryParse(activeCar.GetComponent<BaseCarV2>()._driftCount.driftPoint_DP.ToString("#"), out _dpLabel);

@@ -17,7 +17,7 @@ public class TutorialView : MonoBehaviour {
     {
         playTimer = new System.Timers.Timer();
         playTimer.Interval = frameRate;
-        playTimer.Elapsed += PlayTimer_Elapsed; ;
+        playTimer.Elapsed += PlayTimer_Elapsed;
         playTimer.Start();
 	}
 

@@ -118,7 +118,7 @@ public class driftCount : MonoBehaviour {
 		char c = '.';
 		string text = string.Empty;
 		for(int i =0 ;i!=val;i++){
-			text = text + ((char)(c)).ToString();
+			text = text + c.ToString();
 		}
 	}
 }
