@@ -40,11 +40,10 @@ public class GarageCar : MonoBehaviour {
 		int XLC= PlayerPrefs.GetInt(CAR_ID+"XLC",colorIndex);
 		GameObject.Find("colors").GetComponent<colorCubeParent>().setPosition(XLC);
 		Color32 setClr=new Color32();
-		byte Alpha=255;
 		setClr.r=(byte)PlayerPrefs.GetInt(CAR_ID+"R",defaultColor.r); 
 		setClr.g=(byte)PlayerPrefs.GetInt(CAR_ID+"G",defaultColor.g);
 		setClr.b=(byte)PlayerPrefs.GetInt(CAR_ID+"B",defaultColor.b);
-		setClr.a=Alpha;
+		setClr.a=255;
 
 		SetCarColor(setClr,XLC);
 		dpLabel.text=prcstt.getCarPrice(CAR_ID);

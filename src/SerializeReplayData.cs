@@ -52,8 +52,7 @@ public class SerializeReplayData : MonoBehaviour
                     Vector3 rot = new Vector3(reader.ReadSingle(), reader.ReadSingle(), reader.ReadSingle());
                     readData.Add(new FrameData(pos, rot));
                 }
-                replayData = readData;
-                return replayData;
+                return readData;
             }
         }
         catch

@@ -133,13 +133,11 @@ public class WheelV2 : MonoBehaviour {
 
         if (Physics.Raycast(coll, -Wheel.transform.up, out RayHit, Wheel.suspensionDistance + Wheel.radius, LayerMask.GetMask("ground")))
         {
-            Vector3 wheelMeshPos = RayHit.point + (Wheel.transform.up * Wheel.radius);
-            return wheelMeshPos;
+            return RayHit.point + (Wheel.transform.up * Wheel.radius);
         }
         else
         {
-            Vector3 wheelMeshPos = (coll - (Wheel.transform.up * Wheel.suspensionDistance));
-            return wheelMeshPos;
+            return coll - (Wheel.transform.up * Wheel.suspensionDistance);
         }
     }
 

@@ -68,8 +68,6 @@ public class editableGuiItem : MonoBehaviour {
 	//KAYIT
 	public void recordItemPos()
 	{
-		float x=transform.localPosition.x;
-		float y=transform.localPosition.y;
 		PlayerPrefs.SetFloat(tag+"x",transform.localPosition.x);
 		PlayerPrefs.SetFloat(tag+"y",transform.localPosition.y);
 	}
