@@ -377,15 +377,15 @@ public class BaseCarV2 : MonoBehaviour
 		
 		
 		
-		float gerelacisiAcisi = GetInputLR();
+		float steerAngle = GetInputLR();
 		// ±55° matches the keyboard range of 55 × axis.
-		gerelacisiAcisi = Mathf.Clamp(gerelacisiAcisi, -55, 55);
+		steerAngle = Mathf.Clamp(steerAngle, -55, 55);
 		
 		
-		FL._wheelCollider.steerAngle = gerelacisiAcisi;
-		FR._wheelCollider.steerAngle = gerelacisiAcisi;
+		FL._wheelCollider.steerAngle = steerAngle;
+		FR._wheelCollider.steerAngle = steerAngle;
 		// The steering wheel turns 5× the steer angle in the opposite direction: 20° gives -100°.
-		steringWheelObj.transform.localEulerAngles = new Vector3 (steringWheelObj.transform.localEulerAngles.x, steringWheelObj.transform.localEulerAngles.y, -gerelacisiAcisi * 5);
+		steringWheelObj.transform.localEulerAngles = new Vector3 (steringWheelObj.transform.localEulerAngles.x, steringWheelObj.transform.localEulerAngles.y, -steerAngle * 5);
 		
 		if(FL.WHEELBODY != null) {
 			

@@ -10,7 +10,7 @@ public class PlayReplaySystem : MonoBehaviour {
     int replay_frame_count;
     List<FrameData> frameData;
 
-    System.Timers.Timer RecordTimer;
+    System.Timers.Timer PlayTimer;
     public Transform target;
 
     public delegate void OnSet_ReplayTransform(Transform _replayBody);
@@ -20,20 +20,20 @@ public class PlayReplaySystem : MonoBehaviour {
     {
         GameManager._OnStart_Replay += GameManager__OnStart_Replay;
 
-        RecordTimer = new System.Timers.Timer();
-        RecordTimer.Elapsed += RecordTimer_Elapsed;
-        RecordTimer.Interval = (1000 / REPLAY_SETTINGS.RECORD_FRAME_RATE);
+        PlayTimer = new System.Timers.Timer();
+        PlayTimer.Elapsed += PlayTimer_Elapsed;
+        PlayTimer.Interval = (1000 / REPLAY_SETTINGS.RECORD_FRAME_RATE);
     }
 
     void OnDisable()
     {
         GameManager._OnStart_Replay -= GameManager__OnStart_Replay;
 
-        RecordTimer.Elapsed -= RecordTimer_Elapsed;
-        RecordTimer.Dispose();
+        PlayTimer.Elapsed -= PlayTimer_Elapsed;
+        PlayTimer.Dispose();
     }
 
-    void RecordTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
+    void PlayTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
     {
         playing = true;
     }
@@ -74,7 +74,7 @@ public class PlayReplaySystem : MonoBehaviour {
        
         Debug.Log("Rec Size "+frameData.Count);
         replay_frame_count = 0;
-        RecordTimer.Start();
+        PlayTimer.Start();
     }
 
     void GameManager__OnStart_Replay(GameObject _activeCar)

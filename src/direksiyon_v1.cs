@@ -54,13 +54,13 @@ public class direksiyon_v1 : MonoBehaviour {
 	}
 	
 	void Touchtest(){
-		bool buttonPressed1 = false;
-		bool buttonPressed2 = false;
-		bool buttonPressed3 = false;
-		bool buttonPressed4 = false;
+		bool gasPressed = false;
+		bool brakePressed = false;
+		bool handbrakePressed = false;
+		bool backPressed = false;
 
-		bool buttonPressed5 = false;
-		bool buttonPressed6 = false;
+		bool leftPressed = false;
+		bool rightPressed = false;
 
 		// A touch on several buttons sets all of them; each touch is tested against the first
 		// collider hit within 100 units.
@@ -68,33 +68,33 @@ public class direksiyon_v1 : MonoBehaviour {
 			Touch t = Input.GetTouch(index);
 			int test = TouchIn(t);
 			if(test == 2){
-				buttonPressed1 = true;
+				gasPressed = true;
 			}else if(test == 3){
-				buttonPressed2 = true;
+				brakePressed = true;
 			}else if(test == 1){
-				buttonPressed3 = true;
+				handbrakePressed = true;
 			}else if(test == 4){
-				buttonPressed4 = true;
+				backPressed = true;
 			}else if(test == 5){
-				buttonPressed5 = true;
+				leftPressed = true;
 			}else if(test == 6){
-				buttonPressed6 = true;
+				rightPressed = true;
 			}
 		}
 		// In touch mode steering eases toward plus or minus touchSens and snaps to 0 on release.
 		if(style == 0){
-			if(buttonPressed5){
+			if(leftPressed){
 				acceleration = Mathf.Lerp(acceleration,-1f* touchSens,Time.deltaTime * 2);
-			}else if(buttonPressed6){
+			}else if(rightPressed){
 				acceleration = Mathf.Lerp(acceleration,1f* touchSens,Time.deltaTime * 2);
 			}else{
 				acceleration = 0;
 			}
 		}
-		gazStatus = buttonPressed1;
-		breakStatus = buttonPressed2;
-		hardBreakStatus = buttonPressed3;
-		backStatus = buttonPressed4;
+		gazStatus = gasPressed;
+		breakStatus = brakePressed;
+		hardBreakStatus = handbrakePressed;
+		backStatus = backPressed;
 	}
 	
 	/// <summary>
