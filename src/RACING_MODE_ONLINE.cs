@@ -64,7 +64,7 @@ public class RACING_MODE_ONLINE : MonoBehaviour {
  
 	private void Racing_time_Elapsed(object sender, System.Timers.ElapsedEventArgs e){
 		ms++;
-		if(ms >= 10){
+		if(ms >= interval){
 			ms = 0;
 			sn++;
 		}
